@@ -363,7 +363,7 @@ public class AlumnosControllerScript : MonoBehaviour {
 				foreach (var c in dataTMP) {
 				
 				Paragraph paragraph = new Paragraph ();
-				paragraph.Alignment = Element.ALIGN_CENTER;
+				paragraph.Alignment = iTextSharp.text.Element.ALIGN_CENTER;
 				
 				//fondo
 				string imageURL = "file://" + Application.streamingAssetsPath + "/HerramientaCaligrafia/tarjeta_imprimir.png";
@@ -435,7 +435,7 @@ public class AlumnosControllerScript : MonoBehaviour {
 					celda.FixedHeight = 82;
 					celda.HorizontalAlignment = iTextSharp.text.Element.ALIGN_CENTER;
 
-					celda.VerticalAlignment = Element.ALIGN_MIDDLE;
+					celda.VerticalAlignment = iTextSharp.text.Element.ALIGN_MIDDLE;
 					celda.Border = 0;
 					celda.BorderColorLeft = new iTextSharp.text.BaseColor(0.95686275f,0.2901961f,0.1882353f,1.0f);
 					celda.BorderColorRight = new iTextSharp.text.BaseColor(0.95686275f,0.2901961f,0.1882353f,1.0f);

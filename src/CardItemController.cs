@@ -71,7 +71,7 @@ public class CardItemController : MonoBehaviour {
             tk2dSpriteCollectionData atlas =
             UtilitiesViewers.getAtlasFromPersistentPathFichas(GameState.Instance.CurrentNotebookCode + "/" + this.notebook.FolderName + "/atlas");
 
-            cardSprite.SetSprite(atlas, UtilitiesViewers.stringWithoutExtension(this.notebook.ImageLocation));
+            cardSprite.SetSprite(atlas, Utilities.stringWithoutExtension(this.notebook.ImageLocation));
 
         }
 

@@ -43,7 +43,7 @@ public class CardsController : MonoBehaviour
 		currentNotebook = NotebooksController.getNotebookByID ( GameState.Instance.CurrentNotebookCode );		
 		Debug.Log("CurrenNoteBook:" + currentNotebook.NotebookID);
 		
-		listCards = UtilitiesViewers.getCardsForWorkBook( currentNotebook );
+		listCards = NotebooksController.notebooksInWorkbooks( currentNotebook );
 		Debug.Log("Se han creado "+ listCards.Count.ToString() +" fichas.");
 	}
 	
@@ -60,7 +60,7 @@ public class CardsController : MonoBehaviour
 	
 			tk2dSprite sprite = (tk2dSprite) prefab_Card.transform.Find("sprBackground").GetComponent<tk2dSprite>();
 						
-			sprite.SetSprite(spriteCollectionData, UtilitiesViewers.stringWithoutExtension( card.Image ) );
+			sprite.SetSprite(spriteCollectionData, Utilities.stringWithoutExtension( card.Image ) );
 			// The collider is resized to the new sprite's bounds so that taps match the visible
 			// image.
 			sprite.GetComponent<BoxCollider>().size = new Vector3( sprite.GetBounds().size.x, sprite.GetBounds().size.y, sprite.GetBounds().size.z );

@@ -23,7 +23,7 @@ public class NewPrizeSplashScript : MonoBehaviour
     {
 		// The Spanish texts overwrite the labels only when the default language is "ES". Otherwise
 		// the prefab's own texts remain.
-		if ( UtilitiesViewers.getDefaultLanguage().Equals ( "ES" ) ) 
+		if ( Utilities.GetAppDefaultLanguaje().Equals ( "ES" ) ) 
 		{		
 			txtDescription.text = msgDescriptionEs;
 			txtDescription2.text = msgDescription2Es;

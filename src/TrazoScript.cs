@@ -225,8 +225,8 @@ public class TrazoScript : ViewerController
 
         foreach (UnityEngine.GameObject elementObject in currentPage.ListStaticsPrefabs)
         {
-            elementObject.GetComponent<StaticScript>().MainController = controller;
-            elementObject.GetComponent<StaticScript>().showStatics();
+            elementObject.GetComponent<FreeStaticPrefabScript>().MainController = controller;
+            elementObject.GetComponent<FreeStaticPrefabScript>().showStatics();
         }
     }
 
@@ -234,7 +234,7 @@ public class TrazoScript : ViewerController
     {
         if (card.ImageBackGround.Length > 0)
         {
-            sprBackground.SetSprite(spriteCollectionData, UtilitiesViewers.stringWithoutExtension(card.ImageBackGround));
+            sprBackground.SetSprite(spriteCollectionData, Utilities.stringWithoutExtension(card.ImageBackGround));
             sprBackground.SortingOrder = -1;
             ((Renderer)sprBackground.GetComponent<MeshRenderer>()).enabled = true;
         }
