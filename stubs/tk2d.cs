@@ -46,6 +46,7 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 			{
 				var go = new GameObject("PlaceholderCollection");
 				UnityEngine.Object.DontDestroyOnLoad(go);
+				go.SetActive(false);
 				placeholderCollection = go.AddComponent<tk2dSpriteCollectionData>();
 				placeholderCollection.placeholder = true;
 			}
