@@ -253,7 +253,9 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					object v = f.GetValue(c);
-					if (v is Object u && map.TryGetValue(u, out Object mapped)) f.SetValue(c, mapped);
+					// Events are not copied, as Unity does not serialize them.
+					if (v is Delegate) f.SetValue(c, null);
+					else if (v is Object u && map.TryGetValue(u, out Object mapped)) f.SetValue(c, mapped);
 					else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
 					{
 						Array a = (Array)arr.Clone();
@@ -334,7 +336,7 @@ namespace UnityEngine
 		{
 			if (waitFor is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
-			if (frame == Time.frameCount && !(waitFor is WaitForSeconds)) return false;
+			if (frame == Time.frameCount) return false;
 			if (waitFor is WaitForSeconds) return Time.time >= until - 1e-4f;
 			if (waitFor is Coroutine other) return other.done || other.stopped;
 			if (waitFor is WWW www) return www.isDone;
