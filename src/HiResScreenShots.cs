@@ -28,6 +28,15 @@ public class HiResScreenShots : MonoBehaviour
 		string path = Application.persistentDataPath + "/MyImage.png";
 		System.IO.File.WriteAllBytes(path, bytes);
 		yield return new WaitForEndOfFrame();
+		ScreenshotSaved();
+	}
+
+	void LateUpdate()
+	{
+		if (takeHiResShot) {
+			takeHiResShot = false;
+			StartCoroutine(SaveAssetImage());
+		}
 	}
 	
 	void ScreenshotSaved() 
@@ -52,7 +61,8 @@ public class HiResScreenShots : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This only hides the UI and sets the flag. The menus come back only through ScreenshotSaved.
+	/// Hides the UI and sets the flag; LateUpdate then saves the texture and ScreenshotSaved shows
+	/// the menus again.
 	/// </summary>
 	public void TakeHiResShot() 
 	{

@@ -23,12 +23,13 @@ public class PaintController : MonoBehaviour {
     void disableAllBrushes()
 	{
 		EraserBrush.SetActive(false);
+		WaxBrush.SetActive(false);
 	}
 
 	void enableWaxBrush()
 	{
 		disableAllBrushes();
-		WaxBrush.SetActive(false);
+		WaxBrush.SetActive(true);
 	}
 
 	void enableEraserBrush()

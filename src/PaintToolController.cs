@@ -30,6 +30,12 @@ public class PaintToolController : MonoBehaviour {
 	private List<Color> fill = new List<Color> ();
 	private Vector2 previousPoint = Vector2.zero;
 
+	private Color drawColor = Color.green;
+	private bool wax;
+	private bool none;
+	private bool shouldDraw = true;
+	private Color32[] colorsUndo;
+
 	private Camera viewCamera;
 
 	private List<Vector3> TouchedPoints;
@@ -44,6 +50,7 @@ public class PaintToolController : MonoBehaviour {
 		// Snapshot of the canvas pixels taken once at start; DrawPoint writes only into this
 		// array, indexed as y * texWidth + x.
 		this.colors32Draw = (Lienzo.GetComponent<Renderer> ().material.mainTexture as Texture2D).GetPixels32 ();
+		this.colorsUndo = (Color32[])colors32Draw.Clone ();
 		Debug.Log ("---------------- Cargando textura lienzo.OK.");
 
 		this.viewCamera = tk2dCamera.Instance.GetComponent<Camera> ();
@@ -60,8 +67,77 @@ public class PaintToolController : MonoBehaviour {
 		Touch touch = Input.GetTouch (0);
 		
 		Ray rayTouch = viewCamera.ScreenPointToRay (touch.position);
-		Debug.Log ("SCREENHEIGHT" + Screen.height + "      RAY POSITION : " + rayTouch.GetPoint(0).x + "," +rayTouch.GetPoint(0).y);
+		RaycastHit hit;
+		if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
+			touching = false;
+			hasPrevious = false;
+		} else if (!shouldDraw || none || !Lienzo.GetComponent<Collider> ().Raycast (rayTouch, out hit, Mathf.Infinity)) {
+			hasPrevious = false;
+		} else {
+			// The canvas as it was before the stroke is kept for UnDoTexture.
+			if (!touching)
+				colorsUndo = (Color32[])colors32Draw.Clone ();
+			touching = true;
+			// Draw takes the point from the canvas's lower-left corner.
+			Draw (hit.point - Lienzo.position + Lienzo.localScale / 2);
+		}
+	}
 
+	/// <summary>
+	/// Sets tool, colour and size, and fills the brush mask: every cell of the colour, or every
+	/// other one for wax.
+	/// </summary>
+	void SetBrush (bool waxTool, Color color, int size) {
+		none = false;
+		wax = waxTool;
+		brushColor = color;
+		brushSize = size;
+		fill.Clear ();
+		for (int i = 0; i < size * size; i++)
+			fill.Add (wax && (i / size + i % size) % 2 == 1 ? Color.clear : brushColor);
+	}
+
+	void SelectBrush () { SetBrush (false, drawColor, brushSize); }
+	void SelectPencil () { SetBrush (false, drawColor, 2); }
+	void SelectWax () { SetBrush (true, drawColor, brushSize); }
+	void SelectNone () { none = true; }
+	void SelectEraser () { SetBrush (false, backgroundColor, brushSize); }
+	void SelectSmallTip () { SetBrush (wax, brushColor, 4); }
+	void SelectMediumTip () { SetBrush (wax, brushColor, 8); }
+	void SelectBigTip () { SetBrush (wax, brushColor, 16); }
+	void SelectSmallPencil () { SetBrush (false, drawColor, 2); }
+	void SelectMediumPencil () { SetBrush (false, drawColor, 4); }
+	void SelectBigPencil () { SetBrush (false, drawColor, 6); }
+	void SelectSmallWax () { SetBrush (true, drawColor, 8); }
+	void SelectMediumWax () { SetBrush (true, drawColor, 12); }
+	void SelectBigWax () { SetBrush (true, drawColor, 16); }
+	void SelectBigEraser () { SetBrush (false, backgroundColor, 50); }
+	void SelectSmallEraser () { SetBrush (false, backgroundColor, 20); }
+	void SelectFuckingBigPen () { SetBrush (false, drawColor, 30); }
+
+	void SetColor (Color color) {
+		drawColor = color;
+		SetBrush (wax, color, brushSize);
+	}
+
+	void SetShouldDraw (bool value) { shouldDraw = value; }
+	void stopDrawing () { shouldDraw = false; }
+	void canDrawDrawing () { shouldDraw = true; }
+
+	void ShowDraw () {
+		texLienzo.SetPixels32 (colors32Draw);
+		texLienzo.Apply ();
+	}
+
+	void UnDoTexture () {
+		colorsUndo.CopyTo (colors32Draw, 0);
+		ShowDraw ();
+	}
+
+	void ResetBackground () {
+		for (int i = 0; i < colors32Draw.Length; i++)
+			colors32Draw [i] = new Color32((byte)(backgroundColor.r*255),(byte)(backgroundColor.g*255),(byte)(backgroundColor.b*255),(byte)(0));
+		ShowDraw ();
 	}
 
 
@@ -195,10 +271,8 @@ public class PaintToolController : MonoBehaviour {
 		int posX = 0;
 		int posFill = 0;
 		if (brushSize < 3) {
-			// Below size 3 the footprint is drawn at the texture origin rather than around point,
-			// and the inner loop runs brushSize + 1 rows.
-			for (int middlePosX2=0; middlePosX2<brushSize; middlePosX2 ++) {
-				for (int middlePosY2=0; middlePosY2<=brushSize; middlePosY2 ++) {
+			for (int middlePosX2=middlePosX; middlePosX2<middlePosX+brushSize; middlePosX2 ++) {
+				for (int middlePosY2=middlePosY; middlePosY2<middlePosY+brushSize; middlePosY2 ++) {
 					if (middlePosX2 >= 0 && middlePosX2 < this.texWidth && middlePosY2 >= 0 && middlePosY2 < this.texHeight)
 						colors32Draw [middlePosY2 * this.texWidth + middlePosX2] = brushColor;
 				}

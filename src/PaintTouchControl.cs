@@ -22,9 +22,8 @@ public class PaintTouchControl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// This local shadows the texture field. The diagonal pattern goes to the renderer's
-		// material, while Update writes to the field's texture.
-		Texture2D texture = new Texture2D(resWidth, resHeight);
+		// The diagonal pattern goes to the renderer's material, and Update writes on it.
+		texture = new Texture2D(resWidth, resHeight);
 		GetComponent<Renderer>().material.mainTexture = texture;
 
 		for (int i = 0; i < texture.height; i++)

@@ -86,6 +86,7 @@ public class Sticker_MenuItem : MonoBehaviour {
 	}
 	
 	private void ButtonPressed(tk2dButton source) {
+		StartCoroutine(CreateNewSticker());
     }
 	
 	private IEnumerator CreateNewSticker() {

@@ -149,8 +149,10 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => new Sprite { texture = texture, rect = rect, name = texture?.name ?? "" };
-		public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width, rect.height, 0));
+		/// <summary>In pixels from the lower-left corner; Create takes it as a fraction of the rect.</summary>
+		public Vector2 pivot { get; private set; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), name = texture?.name ?? "" };
+		public Bounds bounds => new Bounds(new Vector3(rect.width / 2 - pivot.x, rect.height / 2 - pivot.y, 0), new Vector3(rect.width, rect.height, 0));
 	}
 
 	public class SpriteRenderer : Renderer
@@ -257,7 +259,7 @@ namespace UnityEngine
 
 	public class PolygonCollider2D : Collider2D
 	{
-		internal override bool Covers(Vector2 p) => InBox(p, Vector3.zero, SpriteSize());
+		internal override bool Covers(Vector2 p) => InBox(p, GetComponent<SpriteRenderer>()?.sprite?.bounds.center ?? Vector3.zero, SpriteSize());
 	}
 
 	public class CircleCollider2D : Collider2D
