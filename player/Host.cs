@@ -62,10 +62,11 @@ namespace Player
 			Engine.Out.WriteLine("scene NAME | list | click OBJECT | touch X Y [X Y ...] | type OBJECT TEXT | wait SECONDS | pick PATH | quit");
 		}
 
-		/// <summary>The active object of that name or path.</summary>
+		/// <summary>The active object of that name or path; NAME#N is the Nth active object of that name (clones share names).</summary>
 		public static GameObject Find(string name)
 		{
-			GameObject g = GameObject.Find(name);
+			string[] n = name.Split('#');
+			GameObject g = n.Length == 2 ? Engine.Objects.Where(o => o.activeInHierarchy && o.name == n[0]).ElementAtOrDefault(int.Parse(n[1]) - 1) : GameObject.Find(name);
 			if (g == null) throw new ArgumentException("no active object named " + name);
 			return g;
 		}

@@ -48,13 +48,13 @@ public class CardsController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This needs createAtlas to have run first, since spriteCollectionData supplies the sprites.
-	/// It iterates GameState.Instance.ListCards, not the listCards that createCards filled.
+	/// This needs createAtlas to have run first, since spriteCollectionData supplies the sprites,
+	/// and createCards, since it iterates the listCards that createCards filled.
 	/// </summary>
 	public void createCardsPrefabs () {
 	
 		GameObject prefab_Card;	
-		foreach (Card card in GameState.Instance.ListCards) {
+		foreach (Card card in listCards) {
 	
 			prefab_Card = (GameObject)Instantiate ( Resources.Load ( "Prefabs/Cards/CardPrefab", typeof( GameObject ) ) ) as GameObject;
 	
@@ -72,10 +72,9 @@ public class CardsController : MonoBehaviour
 			//Guardo todos los prefabs de la card en lista de prefabs:
 			listCardsPrefabs.Add ( prefab_Card );
 			
-			// This sets Card only. The notebook field that CardItemController reads for its title
-			// and scene is not assigned here.
 			CardItemController itemController = prefab_Card.GetComponent<CardItemController>();
-			itemController.Card = card;
+			itemController.notebook = card;
+			itemController.parentNotebook = currentNotebook;
 
 		}
 

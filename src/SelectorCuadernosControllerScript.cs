@@ -34,9 +34,8 @@ public class SelectorCuadernosControllerScript: MonoBehaviour
     //Current notebook
     foreach (Notebook notebook in NotebooksController.notebookList)
     {
-      // If no notebook matches CurrentNotebookCode, currentNotebook stays null and the title line
-      // below throws.
-      if (notebook.NotebookID.Equals(GameState.Instance.CurrentNotebookCode))
+      // The notebook of CurrentNotebookCode; when none matches (no notebook chosen yet), the first one.
+      if (notebook.NotebookID.Equals(GameState.Instance.CurrentNotebookCode) || currentNotebook == null)
       {
         currentNotebook = notebook;
         GameState.Instance.CurrentNotebookCode = notebook.NotebookID;
