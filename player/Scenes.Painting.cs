@@ -37,7 +37,6 @@ namespace Player
 			var texture = new Texture2D(512, 384);
 			texture.SetPixels32(Enumerable.Repeat(new Color32(255, 255, 255, 0), 512 * 384).ToArray());
 			Add<MeshRenderer>(lienzo).material.mainTexture = texture;
-			Add<BoxCollider>(lienzo).size = new Vector3(1, 1, 0);
 			PaintToolController painter = Add<PaintToolController>(Obj("Painter"));
 			painter.Lienzo = lienzo.transform;
 			return painter;

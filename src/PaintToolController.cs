@@ -67,19 +67,19 @@ public class PaintToolController : MonoBehaviour {
 		Touch touch = Input.GetTouch (0);
 		
 		Ray rayTouch = viewCamera.ScreenPointToRay (touch.position);
-		RaycastHit hit;
 		if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 			touching = false;
 			hasPrevious = false;
-		} else if (!shouldDraw || none || !Lienzo.GetComponent<Collider> ().Raycast (rayTouch, out hit, Mathf.Infinity)) {
+		} else if (!shouldDraw || none) {
 			hasPrevious = false;
 		} else {
 			// The canvas as it was before the stroke is kept for UnDoTexture.
 			if (!touching)
 				colorsUndo = (Color32[])colors32Draw.Clone ();
 			touching = true;
-			// Draw takes the point from the canvas's lower-left corner.
-			Draw (hit.point - Lienzo.position + Lienzo.localScale / 2);
+			// The canvas is a quad of one unit scaled to its size, and Draw takes the point from its
+			// lower-left corner; DrawPoint leaves out what falls off the canvas.
+			Draw (rayTouch.GetPoint (0) - Lienzo.position + Lienzo.localScale / 2);
 		}
 	}
 
