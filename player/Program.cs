@@ -11,6 +11,8 @@ namespace Player
 		{
 			Application.streamingAssetsPath = Path.GetFullPath("StreamingAssets");
 			Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".garbenor");
+			// Unity's persistent folder always exists.
+			Directory.CreateDirectory(Application.persistentDataPath);
 			var host = new Host();
 			Console.WriteLine("Player: type help for the commands.");
 			host.Start("AgeSelector");

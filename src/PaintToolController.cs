@@ -30,6 +30,7 @@ public class PaintToolController : MonoBehaviour {
 	private List<Color> fill = new List<Color> ();
 	private Vector2 previousPoint = Vector2.zero;
 
+	// The colour chosen last; the erasers paint backgroundColor instead.
 	private Color drawColor = Color.green;
 	private bool wax;
 	private bool none;
