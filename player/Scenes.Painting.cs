@@ -123,6 +123,8 @@ namespace Player
 			d.finaSel = Sprite("finaSel", Button("fina", detail, "selectSmallTipPen", detail, -60, 300).gameObject).gameObject;
 			d.mediaSel = Sprite("mediaSel", Button("media", detail, "selectMediumTipPen", detail, -60, 200).gameObject).gameObject;
 			d.gordaSel = Sprite("gordaSel", Button("gorda", detail, "selectBigTipPen", detail, -60, 100).gameObject).gameObject;
+			d.finaSel.SetActive(false);
+			d.gordaSel.SetActive(false);
 			d.gomaBtn = Button("goma", detail, "goma", detail, -60, 0).gameObject;
 			Button("borrarTodo", detail, "borrarTodo", detail, -60, -100);
 
