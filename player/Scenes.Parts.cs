@@ -16,7 +16,7 @@ namespace Player
 			scenes["NewPrizeSplashScript"] = PremioSplash;
 			scenes["PaginadorScript"] = Paginador;
 			scenes["Rotate"] = Giro;
-			scenes["ReporterGUI"] = Reporter;
+			scenes["ReporterGUI"] = VisorLog;
 			scenes["GarbenorDebug"] = LogButtons;
 		}
 
@@ -102,7 +102,7 @@ namespace Player
 			Obj("marca", rueda, 100, 0);
 		}
 
-		static void Reporter()
+		static void VisorLog()
 		{
 			GameObject reporter = Obj("Reporter");
 			Add<global::Reporter>(reporter);
