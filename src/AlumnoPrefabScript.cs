@@ -47,6 +47,10 @@ public class AlumnoPrefabScript : MonoBehaviour {
 		imgen.sortingOrder =2;
 	}
 	
+	void modificar(){
+		parent.modifyJugador(identifier,nombre.text,imagenURL);
+	}
+
 	public void deseleccionar(){
 		seleccionado = false;
 		deleteImage.SetActive(seleccionado);

@@ -273,10 +273,10 @@ public class AlumnosControllerScript : MonoBehaviour {
 		anyadirBtn.GetComponent<tk2dButton>().enabled = true;
 		int size = 0;
 		string nombreFoto = string.Empty;
-		// Keeps only the text after the last backslash. Example: C:\fotos\ana.png gives size 3 and
-		// ana.png.
-		size = path.Split('\\').Length;
-		nombreFoto = path.Split('\\')[size-1];
+		// Keeps only the text after the last backslash or slash. Example: C:\fotos\ana.png gives size 3
+		// and ana.png.
+		size = path.Split('\\','/').Length;
+		nombreFoto = path.Split('\\','/')[size-1];
 		Debug.Log("size: "+size + ", nombreFoto: "+ nombreFoto);
 
 		string localFilePath = string.Format("{0}/{1}",Application.persistentDataPath, nombreFoto);

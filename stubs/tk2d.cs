@@ -240,19 +240,50 @@ public class tk2dUIItem : MonoBehaviour
 	}
 }
 
-public class tk2dUIToggleControl : MonoBehaviour
+/// <summary>A toggle: a click on its UI item flips IsOn, unless it is in a group, which chooses among its buttons.</summary>
+public class tk2dUIToggleButton : MonoBehaviour
 {
-	public bool IsOn;
+	public tk2dUIItem uiItem;
+	public bool IsOn, isInToggleGroup;
+	void Awake() { if (!isInToggleGroup) uiItem.OnClick += () => IsOn = !IsOn; }
 }
 
+public class tk2dUIToggleControl : tk2dUIToggleButton { }
+
+/// <summary>A click on one of its buttons selects it; a change is sent to sendMessageTarget as SendMessageOnChangeMethodName.</summary>
 public class tk2dUIToggleButtonGroup : MonoBehaviour
 {
+	public tk2dUIToggleButton[] toggleBtns = new tk2dUIToggleButton[0];
+	public GameObject sendMessageTarget;
+	public string SendMessageOnChangeMethodName = "";
 	public int SelectedIndex;
+
+	void Awake()
+	{
+		for (int i = 0; i < toggleBtns.Length; i++)
+		{
+			int index = i;
+			toggleBtns[i].uiItem.OnClick += () =>
+			{
+				if (index == SelectedIndex) return;
+				SelectedIndex = index;
+				for (int j = 0; j < toggleBtns.Length; j++) toggleBtns[j].IsOn = j == index;
+				if (sendMessageTarget && SendMessageOnChangeMethodName.Length > 0) sendMessageTarget.SendMessage(SendMessageOnChangeMethodName, this);
+			};
+		}
+	}
 }
 
+/// <summary>A text input: its Text shows in inputLabel, as tk2d's does.</summary>
 public class tk2dUITextInput : MonoBehaviour
 {
-	public string Text = "";
+	public tk2dTextMesh inputLabel;
+	string text = "";
+	public string Text
+	{
+		get => text;
+		set { text = value; if (inputLabel) inputLabel.text = value; }
+	}
 }
 
 public class tk2dUIScrollableArea : MonoBehaviour
