@@ -39,7 +39,7 @@ namespace Player
 				{
 					case "scene": Start(w[1]); return;
 					case "list": List(); return;
-					case "click": Click(Find(w[1])); break;
+					case "click": Click(Find(w[1], w.Length > 2 ? int.Parse(w[2]) : 1)); break;
 					case "touch": Touch(w.Skip(1).Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray()); break;
 					case "type": Find(w[1]).GetComponent<tk2dUITextInput>().Text = string.Join(" ", w.Skip(2)); break;
 					case "wait": Frames(Mathf.Max(1, Mathf.RoundToInt(float.Parse(w[1], CultureInfo.InvariantCulture) / Time.deltaTime))); return;
@@ -59,13 +59,14 @@ namespace Player
 
 		static void Help()
 		{
-			Engine.Out.WriteLine("scene NAME | list | click OBJECT | touch X Y [X Y ...] | type OBJECT TEXT | wait SECONDS | pick PATH | quit");
+			Engine.Out.WriteLine("scene NAME | list | click OBJECT [N] | touch X Y [X Y ...] | type OBJECT TEXT | wait SECONDS | pick PATH | quit");
 		}
 
-		/// <summary>The active object of that name or path.</summary>
-		public static GameObject Find(string name)
+		/// <summary>The active object of that name or path; the n-th (from 1, in the order they were made) of several
+		/// of that name, such as the clones of a prefab.</summary>
+		public static GameObject Find(string name, int n = 1)
 		{
-			GameObject g = GameObject.Find(name);
+			GameObject g = n == 1 ? GameObject.Find(name) : Engine.Objects.Where(o => o.activeInHierarchy && o.name == name).ElementAtOrDefault(n - 1);
 			if (g == null) throw new ArgumentException("no active object named " + name);
 			return g;
 		}

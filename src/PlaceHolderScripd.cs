@@ -12,7 +12,7 @@ public class PlaceHolderScripd : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		StartCoroutine (showImage ());
 	}
 	
 	// Update is called once per frame

@@ -315,7 +315,7 @@ public class VisorFichasScript : MonoBehaviour {
 				}
 				// The label drops the "Ficha_NN_" prefix and turns underscores into spaces, so
 				// "Ficha_03_Mi_cancion.pdf" is shown as "Mi cancion".
-				botonesRecursos[index].GetComponentInChildren<tk2dTextMesh>().text = auxStr.Split('.')[0].Replace("Ficha_"+string.Format("{00:00}", indexFichas)+"_"  , string.Empty).Replace("_" , " ");
+				botonesRecursos[index].GetComponentInChildren<tk2dTextMesh>(true).text = auxStr.Split('.')[0].Replace("Ficha_"+string.Format("{00:00}", indexFichas)+"_"  , string.Empty).Replace("_" , " ");
 				botonesRecursos[index].GetComponent<ResourcesGoScript>().url = "file:///" + Application.streamingAssetsPath + "/unidad" + GameState.Instance.ActiveUserUnit + "/fichas/" + auxStr;
 				botonesRecursos[index].SetActive(true);
 				index++;

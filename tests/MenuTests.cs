@@ -39,6 +39,7 @@ public class MenuTests
 	[InlineData("goToJuegos", "JuegosSelectorScene")]
 	public void UnitSelectorOpensEachActivity(string button, string scene)
 	{
+		GameState.Instance.ActiveUserUnit = 1; // a unit is chosen before UnitSelector opens; the activities read its data
 		using var play = new Play("UnitSelector");
 		play.Do("click " + button);
 		Assert.Equal(scene, Engine.ActiveScene);
