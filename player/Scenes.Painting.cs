@@ -20,14 +20,6 @@ namespace Player
 			scenes["initPaint"] = () => Add<initPaint>(Obj("initPaint"));
 		}
 
-		/// <summary>A button that sends its message to its own object.</summary>
-		static tk2dButton SelfButton(string name, string message, GameObject parent = null, float x = 0, float y = 0)
-		{
-			tk2dButton b = Button(name, null, message, parent, x, y);
-			b.targetObject = b.gameObject;
-			return b;
-		}
-
 		/// <summary>The painter over its canvas (Lienzo): a 512 x 384 texture over the 1024 x 768 screen, two pixels a
 		/// texel, clear in the background colour.</summary>
 		static PaintToolController Painter()
@@ -53,10 +45,10 @@ namespace Player
 		static void TrazoSelectorScene()
 		{
 			TrazosSelectorScript script = Add<TrazosSelectorScript>(Obj("TrazosSelector"));
-			tk2dButton mini = SelfButton("miniatura", "goToTrazo");
-			Add<TrazoMiniScript>(mini.gameObject).miniatura = mini.GetComponent<tk2dSprite>();
-			mini.gameObject.SetActive(false);
-			script.miniatura = mini.gameObject;
+			GameObject mini = SelfButton("miniatura", "goToTrazo");
+			Add<TrazoMiniScript>(mini).miniatura = mini.GetComponent<tk2dSprite>();
+			mini.SetActive(false);
+			script.miniatura = mini;
 			BackButton("atras");
 		}
 
@@ -139,7 +131,7 @@ namespace Player
 			GameObject bgMenu = Obj("BgMenu", null, 300, 40);
 			for (int i = 1; i <= 3; i++)
 			{
-				Paint_bg_item_Script bg = Add<Paint_bg_item_Script>(SelfButton("fondo" + i, "click", bgMenu, i * 100, 0).gameObject);
+				Paint_bg_item_Script bg = Add<Paint_bg_item_Script>(SelfButton("fondo" + i, "click", bgMenu, i * 100, 0));
 				bg.backgroundSprite = fondo;
 				bg.spriteID = 40 + i;
 			}

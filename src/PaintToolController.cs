@@ -40,7 +40,8 @@ public class PaintToolController : MonoBehaviour {
 	private Camera viewCamera;
 
 	private List<Vector3> TouchedPoints;
-	void Start () {
+	// Awake, so that the canvas is ready for the messages other scripts send from their Start.
+	void Awake () {
 
 		this.touching = false;
 		Debug.Log ("---------------- Cargando textura lienzo.");
