@@ -41,6 +41,8 @@ public class Play : IDisposable
 	public void Dispose()
 	{
 		Engine.Out = Console.Out;
+		// The next test starts as a new run of the app, with a new GameState.
+		typeof(GameState).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		Assert.Empty(Engine.Errors);
 	}
 }
