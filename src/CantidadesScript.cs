@@ -38,7 +38,7 @@ public class CantidadesScript : MonoBehaviour {
 			abcdario = new string[]{"1", "2", "3", "4", "5", "6"};
 			break;
 		case 3:
-			abcdario = new string[]{"0", "1", "2", "3", "4", "5", "6", "7", "8", "9"};
+			abcdario = new string[]{"1", "2", "3", "4", "5", "6", "7", "8", "9"};
 			break;
 		}
 		// Forward Fisher-Yates shuffle of the digits; the first three or six entries become the
@@ -81,7 +81,7 @@ public class CantidadesScript : MonoBehaviour {
 		posiciones.Add(new Vector3(378,209,1));
 		posiciones.Add(new Vector3(600,209,1));
 
-		// Target zero spawns no objects; nine would need all nine slots.
+		// Nine objects take all nine slots.
 		for (int i = 0; i < numeroEjemplo; i++){
 			GameObject prefabAux = Instantiate(prefab)as GameObject;
 			prefabAux.GetComponent<tk2dSprite>().SetSprite(imagenUsada);
@@ -106,8 +106,7 @@ public class CantidadesScript : MonoBehaviour {
 		item.gameObject.GetComponent<tk2dSprite>().SetSprite(imagenUsada+"_act");
 		// Disabling the item stops a second tap on the same object from counting again.
 		item.gameObject.GetComponent<tk2dUIItem>().enabled = false;
-		// Completion when taps equal the shown digit; a target of zero can never be reached this
-		// way.
+		// Completion when taps equal the shown digit.
 		if (tocados == Int32.Parse(abcdario[index].ToString())){
 			index++;
 			if(index==3 && GameState.Instance.ActiveUserUnit==1 ||

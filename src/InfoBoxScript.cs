@@ -111,6 +111,7 @@ public class InfoBoxScript : MonoBehaviour
         yield return new WaitForSeconds(.5f);
         // The box counts as shown only after half a second, once the 0.3 s scale-in is done.
         this.outside = true;
+        this.clicked = false;
     }
 
     public void showInfoBox()
@@ -140,7 +141,7 @@ public class InfoBoxScript : MonoBehaviour
 
     public void click(tk2dUIItem item)
     {
-        // Only the first click ever hides the box; the flag is never reset here.
+        // One click hides the box; more clicks count again once it is shown again.
         if (this.clicked) return;
         this.clicked = true;
 

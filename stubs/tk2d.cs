@@ -1,6 +1,7 @@
 // Stand-in for 2D Toolkit (tk2d): sprites with a sprite collection (by id or name), clipped, sliced and tiled
 // sprites, text meshes, buttons and UI items that send their message on a click, toggles, text input, scrollable
 // area, the tk2d camera, and collections built at run time from a texture or an atlas text. No rendering.
+// A finger down and up on a button or UI item clicks it (the nearest collider under the finger takes the touch).
 // Missing art: a placeholder collection answers every sprite name or id with a blank 100 x 100 sprite.
 using System;
 using System.Collections.Generic;
@@ -200,6 +201,8 @@ public class tk2dButton : MonoBehaviour
 	public GameObject targetObject;
 	public string messageName = "";
 
+	void Update() => tk2dTouch.Update();
+
 	public void Click()
 	{
 		if (!isActiveAndEnabled) return;
@@ -220,6 +223,8 @@ public class tk2dUIItem : MonoBehaviour
 	public event Action OnDown, OnUp, OnClick, OnRelease;
 	public event Action<tk2dUIItem> OnClickUIItem;
 
+	void Update() => tk2dTouch.Update();
+
 	public void Click()
 	{
 		if (!isActiveAndEnabled) return;
@@ -237,6 +242,36 @@ public class tk2dUIItem : MonoBehaviour
 	void Send(string method)
 	{
 		if (sendMessageTarget && method.Length > 0) sendMessageTarget.SendMessage(method, this, SendMessageOptions.RequireReceiver);
+	}
+}
+
+/// <summary>Touches on buttons and UI items, as tk2d's camera raycast: a press and a release on the same one click it.</summary>
+static class tk2dTouch
+{
+	static GameObject pressed;
+	static int frame = -1;
+
+	internal static void Update()
+	{
+		bool down = Input.GetMouseButtonDown(0), up = Input.GetMouseButtonUp(0);
+		if (frame == Time.frameCount || !down && !up) return;
+		frame = Time.frameCount;
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		GameObject top = null;
+		float nearest = float.MaxValue;
+		foreach (GameObject g in Engine.Objects)
+		{
+			Collider c = g.GetComponent<Collider>();
+			bool live = g.GetComponents<tk2dUIItem>().Any(i => i.isActiveAndEnabled) || g.GetComponents<tk2dButton>().Any(b => b.isActiveAndEnabled);
+			if (live && c != null && c.Raycast(ray, out RaycastHit hit, float.MaxValue) && hit.distance < nearest) { top = g; nearest = hit.distance; }
+		}
+		if (down) pressed = top;
+		else if (top != null && top == pressed)
+		{
+			pressed = null;
+			top.GetComponent<tk2dUIItem>()?.Click();
+			top.GetComponent<tk2dButton>()?.Click();
+		}
 	}
 }
 
