@@ -54,7 +54,7 @@ public class MenuTests
 	[InlineData("goToSeries", "SeriesScene", -1)]
 	public void GamesSelectorOpensEachGame(string button, string scene, int auxiliar)
 	{
-		using var play = new Play("JuegosSelectorScene");
+		using var play = new Play("AgeSelector").Do("click unidad1");
 		play.Do("click " + button);
 		Assert.Equal(scene, Engine.ActiveScene);
 		Assert.Equal(auxiliar, GameState.Instance.ActiveUserAuxiliarIndex);
