@@ -97,7 +97,7 @@ public class GameTests
 			play.Do("wait 2");
 			GameObject[] objetos = All("prefab(Clone)");
 			Assert.Equal(objetos.Length.ToString(), SpriteOf(digit));
-			if (objetos.Length > 1 && !twice)
+			if (objetos.Length == 2)
 			{
 				play.Do(Touch(objetos[0]), Touch(objetos[0]));
 				Assert.False(digit.activeSelf);
@@ -108,6 +108,7 @@ public class GameTests
 			play.Do("wait 0.3");
 			Assert.Equal(Vector3.one, digit.transform.localScale);
 		}
+		Assert.True(twice);
 		Succeeds(play);
 	}
 
