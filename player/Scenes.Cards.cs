@@ -89,12 +89,7 @@ namespace Player
 			// The painter: TrazoController hands its messages to the painter object, which holds the canvas.
 			script.painter = Add<TrazoController>(Obj("TrazoController"));
 			script.painter.drawTiles = new[] { Sprite("drawTile") };
-			PaintToolController painter = Add<PaintToolController>(Obj("painter"));
-			script.painter.currentPainter = painter.gameObject;
-			painter.Lienzo = Obj("Lienzo").transform;
-			painter.Lienzo.localScale = new Vector3(1024, 768, 1);
-			Add<MeshRenderer>(painter.Lienzo.gameObject).material.mainTexture = new Texture2D(1024, 768);
-			painter.Brush = Sprite("Brush", prefabs).transform;
+			script.painter.currentPainter = Painter().gameObject;
 
 			// The success splash (ExitoScript): its image shows, the stars' sound plays and the confetti falls.
 			ExitoScript exito = Add<ExitoScript>(Obj("Exito"));

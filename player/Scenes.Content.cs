@@ -107,13 +107,7 @@ namespace Player
 			script.adelanteButton = Button("adelante", controller, "adelante", null, 980, 384).gameObject;
 
 			// The painter (PaintToolController on its canvas) and the paint menu that drives it.
-			script.painter = Obj("Painter");
-			PaintToolController painter = Add<PaintToolController>(script.painter);
-			GameObject lienzo = Obj("Lienzo", script.painter, 512, 384);
-			Add<MeshRenderer>(lienzo).material.mainTexture = new Texture2D(1024, 768);
-			painter.Lienzo = lienzo.transform;
-			painter.Brush = Obj("Brush", script.painter).transform;
-			painter.Brush.gameObject.SetActive(false);
+			script.painter = Painter().gameObject;
 			script.controllerPintar = Add<ControllerPaintMenu>(Obj("ControllerPaintMenu"));
 			script.controllerPintar.Painter = script.painter;
 			script.controllerPintar.drawTiles = new[] { Sprite("drawTile", script.painter) };

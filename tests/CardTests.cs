@@ -8,13 +8,6 @@ public class CardTests
 	// The Trazo card's strokes, cells of 100 from their lower-left corners: group 1 has one stroke, group 2 two.
 	const string Group1 = "touch 150 550 150 450 150 350", Group2Top = "touch 350 550 450 550 550 550", Group2Bottom = "touch 350 350 450 350 550 350";
 
-	/// <summary>Hears the painter's undo.</summary>
-	class UndoSpy : MonoBehaviour
-	{
-		public int undos;
-		void UnDoTexture() { undos++; }
-	}
-
 	static Play Browser() => new Play("SelectorCuadernosControllerScript").Do("wait 0.2");
 
 	/// <summary>The Trazo card, opened from the browser, its info box closed.</summary>
@@ -59,16 +52,18 @@ public class CardTests
 		using var play = Trazo();
 		Assert.Null(Play.Find("counter"));
 		Assert.Equal("fondo", Play.Get<tk2dSprite>("background").CurrentSprite.name);
-		UndoSpy spy = Play.Find("painter").AddComponent<UndoSpy>();
+		Texture2D canvas = (Texture2D)Play.Find("Lienzo").GetComponent<Renderer>().material.mainTexture;
+		Color32[] before = canvas.GetPixels32();
 		play.Do("touch 150 550 350 450 150 350");
-		Assert.Equal(1, spy.undos);
+		Assert.Equal(before, canvas.GetPixels32());
 		Assert.Equal(1, Count(play, "audioFail plays fail"));
-		play.Do(Group1, Group2Top, Group2Bottom);
+		play.Do(Group1);
+		Assert.NotEqual(before, canvas.GetPixels32());
+		play.Do(Group2Top, Group2Bottom);
 		Assert.Null(Play.Find("Exito/exitoSplash"));
 		play.Do("wait 2");
 		Assert.NotNull(Play.Find("Exito/exitoSplash"));
 		Assert.Contains("audioExito plays 3estrellas", play.Output);
-		Assert.Equal(1, spy.undos);
 		play.Do("click atras");
 		Assert.Equal("SelectorCuadernosControllerScript", Engine.ActiveScene);
 	}
