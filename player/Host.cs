@@ -59,7 +59,7 @@ namespace Player
 
 		static void Help()
 		{
-			Engine.Out.WriteLine("scene NAME | list | click OBJECT | touch X Y [X Y ...] | type OBJECT TEXT | wait SECONDS | pick PATH | quit");
+			Engine.Out.WriteLine("scene NAME | list | click OBJECT[#N] | touch X Y [X Y ...] | type OBJECT TEXT | wait SECONDS | pick PATH | quit");
 		}
 
 		/// <summary>The active object of that name or path; NAME#N is the Nth active object of that name (clones share names).</summary>
