@@ -92,16 +92,7 @@ namespace Player
 			script.painter.currentPainter = Painter().gameObject;
 
 			// The success splash (ExitoScript): its image shows, the stars' sound plays and the confetti falls.
-			ExitoScript exito = Add<ExitoScript>(Obj("Exito"));
-			script.exitoPrefab = exito.gameObject;
-			exito.exitoPrefab = Obj("exitoSplash", exito.gameObject, 512, 384);
-			exito.imageExito = Sprite("imageExito", exito.exitoPrefab).gameObject;
-			exito.exitoPrefab.SetActive(false);
-			exito.audioSourceExito = Audio("audioExito", exito.gameObject, "exito");
-			exito.clip3Estrellas = new AudioClip { name = "3estrellas" };
-			exito.particulasEstrella1 = Add<ParticleSystem>(Obj("particulasEstrella1", exito.gameObject));
-			exito.confetiDelante = Add<ParticleSystem>(Obj("confetiDelante", exito.gameObject));
-			exito.confetiDetras = Add<ParticleSystem>(Obj("confetiDetras", exito.gameObject));
+			script.exitoPrefab = Exito().gameObject;
 		}
 
 		static void GeneralControllerScript()

@@ -60,9 +60,9 @@ public class CardTests
 		play.Do(Group1);
 		Assert.NotEqual(before, canvas.GetPixels32());
 		play.Do(Group2Top, Group2Bottom);
-		Assert.Null(Play.Find("Exito/exitoSplash"));
+		Assert.Null(Play.Find("Exito/exitoPrefab"));
 		play.Do("wait 2");
-		Assert.NotNull(Play.Find("Exito/exitoSplash"));
+		Assert.NotNull(Play.Find("Exito/exitoPrefab"));
 		Assert.Contains("audioExito plays 3estrellas", play.Output);
 		play.Do("click atras");
 		Assert.Equal("SelectorCuadernosControllerScript", Engine.ActiveScene);
@@ -76,7 +76,7 @@ public class CardTests
 		Assert.Equal(1, Count(play, "audioFail plays fail"));
 		play.Do("touch 200 600 100 400 200 300", "touch 300 500 400 600 600 500", "touch 300 300 450 400 500 350", "wait 2");
 		Assert.Equal(1, Count(play, "audioFail plays fail"));
-		Assert.NotNull(Play.Find("Exito/exitoSplash"));
+		Assert.NotNull(Play.Find("Exito/exitoPrefab"));
 	}
 
 	[Fact]
@@ -87,7 +87,7 @@ public class CardTests
 		Assert.Equal(1, Count(play, "audioFail plays fail"));
 		play.Do(Group2Bottom, Group1, "wait 2");
 		Assert.Equal(1, Count(play, "audioFail plays fail"));
-		Assert.NotNull(Play.Find("Exito/exitoSplash"));
+		Assert.NotNull(Play.Find("Exito/exitoPrefab"));
 	}
 
 	[Fact]
