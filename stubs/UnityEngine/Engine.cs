@@ -425,8 +425,6 @@ namespace UnityEngine
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
 		public static void SetInt(string key, int value) => Values[key] = value.ToString();
-		public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string v) ? v : defaultValue;
-		public static void SetString(string key, string value) => Values[key] = value;
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -502,7 +500,6 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		public static Scene GetActiveScene() => new Scene { name = Engine.ActiveScene };
-		public static void LoadScene(string name) => Engine.LoadScene(name);
 	}
 }
 

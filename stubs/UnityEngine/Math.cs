@@ -147,7 +147,6 @@ namespace UnityEngine
 		public float yMin => y;
 		public float xMax => x + width;
 		public float yMax => y + height;
-		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
 		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
 		public bool Contains(Vector3 p) => Contains((Vector2)p);
 		public override string ToString() => $"(x:{x:F1}, y:{y:F1}, width:{width:F1}, height:{height:F1})";
@@ -195,20 +194,17 @@ namespace UnityEngine
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Min(float a, float b) => Math.Min(a, b);
 		public static float Max(float a, float b) => Math.Max(a, b);
-		public static int Min(int a, int b) => Math.Min(a, b);
 		public static int Max(int a, int b) => Math.Max(a, b);
 		public static float Clamp(float v, float min, float max) => Math.Clamp(v, min, max);
 		public static int Clamp(int v, int min, int max) => Math.Clamp(v, min, max);
 		public static float Clamp01(float v) => Math.Clamp(v, 0f, 1f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0, length);
 		public static float DeltaAngle(float current, float target)
 		{
 			float d = Repeat(target - current, 360f);
 			return d > 180f ? d - 360f : d;
 		}
-		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	}
 
 	public static class Random
@@ -219,6 +215,5 @@ namespace UnityEngine
 		public static int Range(int min, int max) => max <= min ? min : Generator.Next(min, max);
 		/// <summary>Floats: both ends included.</summary>
 		public static float Range(float min, float max) => min + (float)Generator.NextDouble() * (max - min);
-		public static float value => (float)Generator.NextDouble();
 	}
 }

@@ -31,10 +31,6 @@ namespace UnityEngine
 			Engine.Print("sound", name + (clip ? " plays " + clip.name : " plays nothing (no clip)"));
 		}
 		public void Stop() => endsAt = -1;
-		public void PlayOneShot(AudioClip c)
-		{
-			Engine.Print("sound", name + " plays " + (c ? c.name : "nothing"));
-		}
 	}
 
 	public class ParticleSystem : Component
@@ -80,7 +76,6 @@ namespace UnityEngine
 		public string url { get; }
 		public string error { get; }
 		public bool isDone => true;
-		public float progress => 1;
 		public byte[] bytes => data;
 
 		public Texture2D texture

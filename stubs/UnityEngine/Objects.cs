@@ -173,8 +173,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag) => Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
 	}
 
 	public class Component : Object
@@ -220,7 +218,6 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in coroutines) c.stopped = true;
@@ -285,10 +282,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Translate(Vector3 by) => position += by;
 
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 		public Transform root => parentTransform == null ? this : parentTransform.root;
 
 		/// <summary>A child by name, or a path of names ("a/b"); inactive children too.</summary>
@@ -309,6 +303,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

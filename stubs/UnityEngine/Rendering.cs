@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's graphics and physics types (Camera, Texture2D, Sprite, SpriteRenderer,
-// Renderer, Material, RenderTexture, Graphics, colliders, Physics2D): no rendering. Texture2D keeps real pixels
+// Renderer, Material, RenderTexture, Graphics, colliders): no rendering. Texture2D keeps real pixels
 // and reads/writes PNG and JPEG through SkiaSharp; colliders answer hit tests on their rectangles and circles;
 // the camera maps screen to world one to one, as the pixel-perfect tk2d camera does.
 using System;
@@ -97,7 +97,6 @@ namespace UnityEngine
 		public static RenderTexture active;
 		RenderTexture(int w, int h) { width = w; height = h; contents = new Texture2D(w, h); }
 		public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height);
-		public static void ReleaseTemporary(RenderTexture rt) { }
 		public void Release() { }
 	}
 
@@ -176,7 +175,6 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 p) => p;
-		public Vector3 WorldToScreenPoint(Vector3 p) => p;
 		public Ray ScreenPointToRay(Vector3 p) => new Ray(new Vector3(p.x, p.y, -1000), new Vector3(0, 0, 1));
 	}
 
@@ -271,19 +269,5 @@ namespace UnityEngine
 			Vector3 local = transform.InverseTransformPoint(new Vector3(p.x, p.y, transform.position.z));
 			return (((Vector2)local) - offset).magnitude <= radius;
 		}
-	}
-
-	public struct RaycastHit2D
-	{
-		public Collider2D collider;
-		public Transform transform => collider ? collider.transform : null;
-		public static implicit operator bool(RaycastHit2D h) => h.collider;
-	}
-
-	public static class Physics2D
-	{
-		public static Collider2D OverlapPoint(Vector2 point) =>
-			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider2D>()).FirstOrDefault(c => c.OverlapPoint(point));
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => new RaycastHit2D { collider = OverlapPoint(origin) };
 	}
 }
