@@ -48,7 +48,7 @@ public class iTween : MonoBehaviour
 
 	void Begin()
 	{
-		foreach (iTween other in GetComponents<iTween>().Where(o => o != this && o.running && Family(o.kind) == Family(kind)))
+		foreach (iTween other in gameObject.GetComponents<iTween>().Where(o => o != this && o.running && Family(o.kind) == Family(kind)))
 			Destroy(other);
 		running = true;
 		Transform tr = transform;

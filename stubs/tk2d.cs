@@ -190,7 +190,6 @@ public class tk2dTextMesh : MonoBehaviour
 	public TextAnchor anchor = TextAnchor.MiddleCenter;
 	public Vector3 scale = Vector3.one;
 	public int SortingOrder;
-	public void Commit() { }
 }
 
 /// <summary>The old tk2d button: a click sends messageName to targetObject and raises ButtonPressedEvent.</summary>

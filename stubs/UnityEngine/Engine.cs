@@ -383,7 +383,6 @@ namespace UnityEngine
 		public static bool QuitRequested;
 
 		public static void LoadLevel(string name) => Engine.LoadScene(name);
-		public static string loadedLevelName => Engine.ActiveScene;
 		public static void Quit()
 		{
 			QuitRequested = true;
@@ -438,7 +437,6 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Object> Registered = new Dictionary<string, Object>();
 		public static Object Load(string path) => Registered.TryGetValue(path, out Object o) ? o : null;
 		public static Object Load(string path, Type type) => Load(path) is Object o && type.IsInstanceOfType(o) ? o : null;
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
 		public static void UnloadUnusedAssets() { }
 	}
 
