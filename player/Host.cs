@@ -77,8 +77,13 @@ namespace Player
 			tk2dUIItem item = g.GetComponent<tk2dUIItem>();
 			tk2dButton button = g.GetComponent<tk2dButton>();
 			if (item == null && button == null) throw new ArgumentException(g.name + " has no button");
-			if (item != null) item.Click();
-			if (button != null) button.Click();
+			// A script's exception is logged and play goes on, as the engine does for a touch.
+			try
+			{
+				if (item != null) item.Click();
+				if (button != null) button.Click();
+			}
+			catch (Exception e) { Debug.LogException(e); }
 		}
 
 		/// <summary>A finger down on the first point, moved through the others, lifted on the last; one frame a point.</summary>

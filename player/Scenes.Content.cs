@@ -42,6 +42,7 @@ namespace Player
 			script.mostrarLetraTexto = Text("palabra", script.mostrarLetra, 0, -200);
 			Button("cerrar", controller, "closeImage", script.mostrarLetra, 300, 250);
 			script.letraAudio = Audio("letraAudio", controller);
+			BackButton("atras");
 		}
 
 		static void PictosScene()
@@ -60,6 +61,7 @@ namespace Player
 			script.mostrarLetra.SetActive(false);
 			script.soundButton = Button("toogleSound", controller, "toogleSound", null, 960, 700).GetComponent<tk2dSprite>();
 			script.soundButton.SetSprite(23);
+			BackButton("atras");
 		}
 
 		static void CuentosScene()
@@ -73,6 +75,7 @@ namespace Player
 			script.atrasButton.SetActive(false);
 			script.botonImprimir = Sprite("imprimir", null, 900, 700).gameObject;
 			Button("video", controller, "goToVideo", null, 960, 700);
+			BackButton("atras");
 		}
 
 		static void LibroScene()
@@ -85,14 +88,16 @@ namespace Player
 				tk2dSprite tira = Sprite("img" + i, null, 512, 740 - i * 120);
 				tira.SetSprite("0" + i + "_01");
 				tiras[i - 1] = tira.gameObject;
-				Button("up" + i, controller, "up" + i, null, 900, 760 - i * 120);
-				Button("down" + i, controller, "down" + i, null, 900, 720 - i * 120);
+				// Each arrow takes the touches on its own 40 high, as they stand 40 apart.
+				Button("up" + i, controller, "up" + i, null, 900, 760 - i * 120).GetComponent<BoxCollider>().size = new Vector3(100, 40, 0);
+				Button("down" + i, controller, "down" + i, null, 900, 720 - i * 120).GetComponent<BoxCollider>().size = new Vector3(100, 40, 0);
 			}
 			script.img1 = tiras[0];
 			script.img2 = tiras[1];
 			script.img3 = tiras[2];
 			script.img4 = tiras[3];
 			script.img5 = tiras[4];
+			BackButton("atras");
 		}
 
 		static void VisorFichasScene()
@@ -103,7 +108,7 @@ namespace Player
 			script.fichaNum = Text("fichaNum", null, 512, 715);
 			script.placeholder = Sprite("ficha", null, 512, 384);
 			Button("atrasFicha", controller, "atrasFicha", null, 40, 730);
-			script.atrasButton = Button("atras", controller, "atras", null, 44, 384).gameObject;
+			script.atrasButton = Button("atras", controller, "atras", null, 144, 384).gameObject;
 			script.adelanteButton = Button("adelante", controller, "adelante", null, 980, 384).gameObject;
 
 			// The painter (PaintToolController on its canvas) and the paint menu that drives it.
@@ -137,7 +142,7 @@ namespace Player
 			InfoScreenScript info = Add<InfoScreenScript>(script.infoScreen);
 			info.fondoBlanco = Add<tk2dSlicedSprite>(Obj("fondoBlanco", script.infoScreen));
 			info.placeholder = Sprite("infoImagen", script.infoScreen);
-			Button("cerrarInfo", script.infoScreen, "close", script.infoScreen, 300, 250);
+			Button("cerrarInfo", controller, "toogleInfoScreen", script.infoScreen, 300, 250);
 			script.infoScreen.SetActive(false);
 		}
 

@@ -111,7 +111,8 @@ namespace Player
 			GameObject detail = Obj("RotuMenu", null, 984, 384);
 			PaintToolDetail d = Add<PaintToolDetail>(detail);
 			d.toolbox = menu.gameObject;
-			for (int i = 0; i < colores.Length; i++) Button(colores[i], detail, "selectPencilColor" + colores[i], detail, 0, 300 - i * 50);
+			// The colours stand 50 apart: each takes the touches on its own 50 x 50.
+			for (int i = 0; i < colores.Length; i++) Button(colores[i], detail, "selectPencilColor" + colores[i], detail, 0, 300 - i * 50).GetComponent<BoxCollider>().size = new Vector3(50, 50, 0);
 			d.finaSel = Sprite("finaSel", Button("fina", detail, "selectSmallTipPen", detail, -60, 300).gameObject).gameObject;
 			d.mediaSel = Sprite("mediaSel", Button("media", detail, "selectMediumTipPen", detail, -60, 200).gameObject).gameObject;
 			d.gordaSel = Sprite("gordaSel", Button("gorda", detail, "selectBigTipPen", detail, -60, 100).gameObject).gameObject;

@@ -26,13 +26,16 @@ namespace Player
 			KeyboardScript script = Add<KeyboardScript>(keyboard);
 			script.audioSourceKeyboard = Audio("audioKeyboard", keyboard);
 			script.clipKeyPressed = new AudioClip { name = "keyPressed" };
-			// Hidden below the screen: a click on the layer slides it up by 800.
+			// Hidden below the screen: a click on the layer, which covers the screen, slides it up by 800.
 			script.layer = Button("layer", keyboard, "layerClick", null, 512, -400).gameObject;
-			Button("fondoTeclado", keyboard, "backgroundClick", script.layer);
+			script.layer.GetComponent<BoxCollider>().size = new Vector3(1024, 768, 0);
+			// The keys, 10 apart, lie over their background, which lies over the layer: a touch reaches the nearest.
+			Button("fondoTeclado", keyboard, "backgroundClick", script.layer).transform.localPosition = new Vector3(0, 0, -1);
 			string[] letras = { "A", "B", "C", "Ñ" };
 			for (int i = 0; i < letras.Length; i++)
 			{
-				tk2dUIItem item = Item("tecla_" + letras[i], keyboard, "keyPressed", script.layer, -150 + i * 100, 0);
+				tk2dUIItem item = Item("tecla_" + letras[i], keyboard, "keyPressed", script.layer, -165 + i * 110, 0);
+				item.transform.localPosition += new Vector3(0, 0, -2);
 				Keyboard_Key_Script key = Add<Keyboard_Key_Script>(item.gameObject);
 				key.letter = letras[i];
 				key.keyboardController = script;
@@ -83,7 +86,7 @@ namespace Player
 			for (int i = 0; i < 5; i++)
 			{
 				int n = i + 1;
-				tk2dButton dot = Button("pagin" + n, null, "", paginador, -100 + i * 50, 0);
+				tk2dButton dot = Button("pagin" + n, null, "", paginador, -200 + i * 100, 0);
 				dot.ButtonPressedEvent += b => script.active(n);
 				dots[i] = dot.gameObject;
 			}

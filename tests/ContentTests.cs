@@ -29,6 +29,8 @@ public class ContentTests
 		Assert.Contains("sound: letraAudio plays nu", play.Output);
 		play.Do("click cerrar");
 		Assert.Null(Play.Find("mostrarLetra"));
+		play.Do("touch 40 730");
+		Assert.Equal("AgeSelector", Engine.ActiveScene);
 	}
 
 	[Fact]
@@ -48,6 +50,8 @@ public class ContentTests
 		Assert.DoesNotContain("plays casa", play.Output);
 		play.Do("click toogleSound");
 		Assert.Equal(23, Play.Get<tk2dSprite>("toogleSound").spriteId);
+		play.Do("touch 40 730");
+		Assert.Equal("AgeSelector", Engine.ActiveScene);
 	}
 
 	[Fact]
@@ -56,7 +60,7 @@ public class ContentTests
 		GameState.Instance.ActiveUserUnit = 1;
 		using var play = new Play("CuentosScene");
 		Assert.Equal("1", SpriteOf("cuento"));
-		Assert.Null(Play.Find("atras"));
+		Assert.False(Play.Get<VisorCuentosControllerScript>("VisorCuentos").atrasButton.activeSelf);
 		play.Do("click adelante");
 		Assert.Equal("2", SpriteOf("cuento"));
 		Assert.Equal(1034, Play.Get<tk2dTiledSprite>("marco").scale.x);
@@ -69,16 +73,20 @@ public class ContentTests
 		Assert.NotNull(Play.Find("adelante"));
 		play.Do("click video");
 		Assert.Equal(Url("/videos/Cuento_1.mp4"), Application.OpenedUrls.Single());
+		play.Do("touch 40 730");
+		Assert.Equal("AgeSelector", Engine.ActiveScene);
 	}
 
 	[Fact]
 	public void LibroStripsCycleTheirTenImagesBothWays()
 	{
 		using var play = new Play("LibroScene");
-		play.Do("click up1", "click up1", "click down3", "click up5");
+		play.Do("touch 900 640", "touch 900 640", "touch 900 360", "touch 900 160");
 		Assert.Equal(new[] { "01_03", "02_01", "03_10", "04_01", "05_02" }, Enumerable.Range(1, 5).Select(i => SpriteOf("img" + i)));
 		play.Do("click up3");
 		Assert.Equal("03_01", SpriteOf("img3"));
+		play.Do("touch 40 730");
+		Assert.Equal("AgeSelector", Engine.ActiveScene);
 	}
 
 	[Fact]
@@ -105,7 +113,10 @@ public class ContentTests
 		play.Do("click reverso", "click info");
 		Assert.Equal("01", SpriteOf("ficha"));
 		Assert.Equal("01_info", SpriteOf("infoScreen/infoImagen"));
-		play.Do("click cerrarInfo", "click orientacion");
+		// Closing the info screen lets the sheet be painted again.
+		play.Do("click cerrarInfo", "touch 300 300 400 300");
+		Assert.NotEqual(0, ((Texture2D)Play.Get<PaintToolController>("Painter").Lienzo.GetComponent<Renderer>().material.mainTexture).GetPixel(175, 150).a);
+		play.Do("click orientacion");
 		Assert.Equal(new[] { "Mi cancion", "Baile" }, Named("nombre").Select(t => t.GetComponent<tk2dTextMesh>().text));
 		play.Do("click recurso2", "click cerrarRecursos", "click adaptacion");
 		Assert.Equal(new[] { Url("/unidad1/fichas/Ficha_01_Baile.mp4"), Url("/unidad1/fichas/Ficha_01_adaptacion.pdf") }, Application.OpenedUrls);
@@ -141,7 +152,7 @@ public class ContentTests
 		}
 		Assert.Equal(0.3f, Play.Get<tk2dSprite>("reverso").color.a);
 		Assert.Equal(1f, Play.Get<tk2dSprite>("trazo").color.a);
-		play.Do("click adaptacion", "click reverso");
+		play.Do("touch 44 400", "click reverso");
 		Assert.Empty(Application.OpenedUrls);
 		Assert.Equal("02", SpriteOf("ficha"));
 		play.Do("click atras");

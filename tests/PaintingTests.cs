@@ -187,7 +187,7 @@ public class PaintingTests
 		play.Do("click borrador");
 		Assert.Null(Play.Find("WaxBrush"));
 		Assert.NotNull(Play.Find("EraserBrush"));
-		play.Do("click Rojo", "touch 200 200 400 200", "click camara");
+		play.Do("touch 984 484", "touch 200 200 400 200", "touch 984 730");
 		var shot = new Texture2D(2, 2);
 		Assert.True(shot.LoadImage(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "MyImage.png"))));
 		Assert.Equal(512, shot.width);

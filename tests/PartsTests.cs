@@ -19,6 +19,8 @@ public class PartsTests
 		Assert.Equal(1, Lines(play, "keyboard: show"));
 		Assert.Equal(1, Lines(play, "keyboard: shown"));
 		Assert.Equal(400, layer.position.y, 3);
+		play.Do("touch " + Play.Find("tecla_B").transform.position.x + " 400");
+		Assert.Contains("keyboard: key B", play.Output);
 		// A click on the keys' background comes before the layer's: the keyboard stays.
 		play.Do("click fondoTeclado", "click layer", "wait 0.3");
 		Assert.Equal(400, layer.position.y, 3);
@@ -60,6 +62,8 @@ public class PartsTests
 	{
 		using var play = new Play("PaginadorScript");
 		int[] Dots() => Enumerable.Range(1, 5).Select(n => Play.Get<tk2dSprite>("pagin" + n).spriteId).ToArray();
+		play.Do("touch 412 40");
+		Assert.Equal(new[] { 11, 12, 11, 11, 11 }, Dots());
 		play.Do("click pagin3", "click pagin5");
 		Assert.Equal(new[] { 11, 11, 11, 11, 12 }, Dots());
 		Play.Get<PaginadorScript>("Paginador").active(6);
