@@ -29,7 +29,12 @@ namespace Player
 			GameObject info = Obj("info");
 			info.transform.localPosition = new Vector3(512, 384, -10);
 			InfoBoxScript script = Add<InfoBoxScript>(info);
-			script.sprLayerBackground = Add<tk2dTiledSprite>(Obj("fondo", info));
+			// The background layer covers the screen behind Box and takes the touches, so play stops under it.
+			tk2dTiledSprite fondo = script.sprLayerBackground = Add<tk2dTiledSprite>(Obj("fondo", info));
+			fondo.dimensions = new Vector2(1024, 768);
+			fondo.transform.localPosition = new Vector3(0, 0, 1);
+			Add<BoxCollider>(fondo.gameObject);
+			Add<tk2dUIItem>(fondo.gameObject);
 			GameObject box = Item("Box", info, "click", info).gameObject;
 			box.transform.localScale = Vector3.zero;
 			script.txtTitle = Text("titulo", box, 0, 150);
@@ -43,11 +48,13 @@ namespace Player
 			return script;
 		}
 
-		/// <summary>The success screen (ExitoScript), hidden until showExito; releasing "volverExito" goes back.</summary>
-		internal static ExitoScript Exito()
+		/// <summary>The success screen (ExitoScript) with its star count, hidden until showExito; releasing "volverExito"
+		/// goes back.</summary>
+		internal static ExitoScript Exito(int starts = 0)
 		{
 			GameObject exito = Obj("Exito");
 			ExitoScript script = Add<ExitoScript>(exito);
+			script.starts = starts;
 			GameObject panel = script.exitoPrefab = Obj("exitoPrefab", exito);
 			panel.transform.localPosition = new Vector3(512, 384, -20);
 			script.imageExito = Sprite("imageExito", panel).gameObject;
@@ -81,7 +88,7 @@ namespace Player
 			GameObject progreso = Obj("progreso", null, 512, 40);
 			tk2dClippedSprite barrita = Add<tk2dClippedSprite>(Obj("barrita", progreso));
 			barrita.ClipRect = new Rect(0, 0, 0, 1);
-			return (info, Exito().gameObject, Sprite("estrella", progreso, -155).gameObject, barrita);
+			return (info, Exito(3).gameObject, Sprite("estrella", progreso, -155).gameObject, barrita);
 		}
 
 		/// <summary>An inactive prefab: a sprite whose button sends message to itself.</summary>

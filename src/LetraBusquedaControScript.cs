@@ -13,6 +13,8 @@ public class LetraBusquedaControScript : MonoBehaviour {
 		if (letra.text.Equals(objetivo)){
 			parent.hasAcertado();
 			gameObject.GetComponent<tk2dSprite>().color = new Color(241/255f, 190/255f, 69/255f, 255/255f);
+			// With its collider disabled, a found cell can't count again.
+			gameObject.GetComponent<BoxCollider>().enabled = false;
 		}else{
 			parent.hasFallado();
 		}

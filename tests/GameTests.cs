@@ -28,11 +28,14 @@ public class GameTests
 	static string Touch(GameObject g) => "touch " + At(g.transform.position);
 	static string Drag(GameObject from, GameObject to) => Touch(from) + " " + At(to.transform.position);
 
-	/// <summary>The success screen shows, tinted for age 3, with the bar full; its release goes back to the games.</summary>
+	/// <summary>The success screen shows with three stars, tinted for age 3, with the bar full; its release goes back to
+	/// the games.</summary>
 	static void Succeeds(Play play)
 	{
 		play.Do("wait 2");
 		Assert.NotNull(Play.Find("Exito/exitoPrefab"));
+		Assert.Equal(15, Play.Get<tk2dSprite>("imageExito").spriteId);
+		Assert.Equal("3estrellas", Play.Get<AudioSource>("audioExito").clip.name);
 		Assert.Equal(1f, Play.Get<tk2dClippedSprite>("progreso/barrita").ClipRect.width);
 		Assert.True(Play.Find("progreso/estrella").transform.localPosition.x >= 155);
 		Assert.Equal(new Color(4 / 255f, 184 / 255f, 225 / 255f, 1f), Play.Get<tk2dSprite>("volverExito").color);
@@ -223,8 +226,10 @@ public class GameTests
 			{
 				Assert.Contains("fallo plays fallo", After(play, Touch(cells.First(c => c.letra.text != target).gameObject)));
 				Assert.Equal(target, Play.Get<tk2dTextMesh>("objetivo").text);
+				GameObject found = cells.First(c => c.letra.text == target).gameObject;
+				Assert.Single(After(play, Touch(found), Touch(found)).Split("acierto plays acierto").Skip(1));
 			}
-			foreach (var c in cells.Where(c => c.letra.text == target)) Assert.Contains("acierto plays acierto", After(play, Touch(c.gameObject)));
+			foreach (var c in cells.Where(c => c.letra.text == target).Skip(screen == 0 ? 1 : 0)) Assert.Contains("acierto plays acierto", After(play, Touch(c.gameObject)));
 			play.Do("wait 1.5");
 		}
 		Succeeds(play);
@@ -262,7 +267,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void InfoBoxHidesOnATapEachTimeItIsShown()
+	public void InfoBoxHoldsTheGameAndHidesOnATapEachTimeItIsShown()
 	{
 		using var play = new Play("TocaLetras");
 		for (int i = 0; i < 2; i++)
@@ -271,7 +276,9 @@ public class GameTests
 			Assert.Contains("instrucciones plays instrucciones", After(play, "wait 1"));
 			Assert.Equal(Vector3.one, Play.Find("info/Box").transform.localScale);
 			Assert.True(GameState.Instance.IsGamePaused);
-			Assert.Contains("audioInfoBox plays infoHide", After(play, "click info/Box", "wait 1"));
+			play.Do(Touch(Play.Find("A")));
+			Assert.Equal("A", Play.Get<tk2dTextMesh>("A/letra").text);
+			Assert.Contains("audioInfoBox plays infoHide", After(play, Touch(Play.Find("info/Box")), "wait 1"));
 			Assert.Null(Play.Find("info"));
 			Assert.False(GameState.Instance.IsGamePaused);
 		}
