@@ -36,6 +36,8 @@ public class PaintToolController : MonoBehaviour {
 	private bool none;
 	private bool shouldDraw = true;
 	private Color32[] colorsUndo;
+	// Set when a touch begins on a button or UI item: that touch neither draws nor takes the undo copy.
+	private bool onButton;
 
 	private Camera viewCamera;
 
@@ -69,10 +71,13 @@ public class PaintToolController : MonoBehaviour {
 		Touch touch = Input.GetTouch (0);
 		
 		Ray rayTouch = viewCamera.ScreenPointToRay (touch.position);
+		if (touch.phase == TouchPhase.Began)
+			onButton = Array.Exists (FindObjectsOfType<Collider> (), c => c.Raycast (rayTouch, out RaycastHit hit, float.MaxValue)
+				&& Array.Exists (c.gameObject.GetComponents<MonoBehaviour> (), b => (b is tk2dButton || b is tk2dUIItem) && b.enabled));
 		if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 			touching = false;
 			hasPrevious = false;
-		} else if (!shouldDraw || none) {
+		} else if (!shouldDraw || none || onButton) {
 			hasPrevious = false;
 		} else {
 			// The canvas as it was before the stroke is kept for UnDoTexture.

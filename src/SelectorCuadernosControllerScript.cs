@@ -34,12 +34,17 @@ public class SelectorCuadernosControllerScript: MonoBehaviour
     //Current notebook
     foreach (Notebook notebook in NotebooksController.notebookList)
     {
-      // The notebook of CurrentNotebookCode; when none matches (no notebook chosen yet), the first one.
-      if (notebook.NotebookID.Equals(GameState.Instance.CurrentNotebookCode) || currentNotebook == null)
+      if (notebook.NotebookID.Equals(GameState.Instance.CurrentNotebookCode))
       {
         currentNotebook = notebook;
         GameState.Instance.CurrentNotebookCode = notebook.NotebookID;
       }
+    }
+    // When none matches CurrentNotebookCode (no notebook chosen yet), the first one.
+    if (currentNotebook == null)
+    {
+      currentNotebook = NotebooksController.notebookList[0];
+      GameState.Instance.CurrentNotebookCode = currentNotebook.NotebookID;
     }
 
     placeholderArray = new List<GameObject>();

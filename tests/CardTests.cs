@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -21,7 +22,7 @@ public class CardTests
 		using var play = Browser();
 		Assert.Equal("Cuaderno 1", Play.Get<tk2dTextMesh>("title").text);
 		var items = Engine.Objects.Where(o => o.name == "placeholder(Clone)").Select(o => o.GetComponent<CardItemController>()).ToList();
-		Assert.Equal(new[] { "TRAZOS", "MEMORIA" }, items.Select(i => i.name.text));
+		Assert.Equal(new[] { "TRAZOS", "MEMORIA", "PINTAR" }, items.Select(i => i.name.text));
 		Assert.All(items, i => Assert.Equal(200, i.cardSprite.CurrentSprite.size.x));
 		play.Do("click placeholder(Clone)#2", "wait 0.3");
 		Assert.Contains("Memory is not in this code", play.Output);
@@ -29,6 +30,24 @@ public class CardTests
 		Assert.Equal("AgeSelector", Engine.ActiveScene);
 		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2", "click placeholder(Clone)", "wait 0.3");
 		Assert.Equal("Trazo", Engine.ActiveScene);
+		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2", "touch 622 571", "wait 0.3");
+		Assert.Equal("Paint", Engine.ActiveScene);
+	}
+
+	[Fact]
+	public void BrowserShowsTheChosenOfTwoNotebooks()
+	{
+		using var play = new Play();
+		Application.streamingAssetsPath = Directory.CreateTempSubdirectory("garbenor").FullName;
+		foreach (string id in new[] { "C00001", "C00002" })
+			File.WriteAllText(Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, "cuadernos", id)).FullName + "/" + id + ".plist",
+				$"<plist version=\"1.0\"><dict><key>title</key><dict><key>ES</key><string>{id}</string></dict><key>cards</key><array><dict><key>FolderName</key><string>{id}F01</string><key>Type</key><string>Memory</string><key>Title</key><dict><key>ES</key><string>{id}F01</string></dict></dict></array></dict></plist>");
+		NotebooksController.notebookList = null;
+		GameState.Instance.CurrentNotebookCode = "C00002";
+		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2");
+		NotebooksController.notebookList = null;
+		Assert.Equal("C00002", Play.Get<tk2dTextMesh>("title").text);
+		Assert.Equal("C00002F01", Play.Get<tk2dTextMesh>("placeholder(Clone)/name").text);
 	}
 
 	[Theory]
@@ -40,7 +59,7 @@ public class CardTests
 		using var play = new Play(scene);
 		play.Do("click createAtlas", "click createCards", "click createCardsPrefabs");
 		var cards = Engine.Objects.Where(o => o.name == "CardPrefab(Clone)").ToList();
-		Assert.Equal(new[] { "C00001F01", "C00001F02" }, cards.Select(c => c.transform.Find("sprBackground").GetComponent<tk2dSprite>().CurrentSprite.name));
+		Assert.Equal(new[] { "C00001F01", "C00001F02", "C00001F03" }, cards.Select(c => c.transform.Find("sprBackground").GetComponent<tk2dSprite>().CurrentSprite.name));
 		Assert.All(cards, c => Assert.Equal(Vector3.zero, c.transform.localScale));
 		play.Do("click CardPrefab(Clone)#2", "wait 0.3");
 		Assert.Equal("Memory", Engine.ActiveScene);

@@ -82,10 +82,24 @@ public class PaintingTests
 		Assert.Contains("acierto plays", play.Output);
 	}
 
-	[Fact]
-	public void TrazoInteractivoViewerShowsTheInfoThenTracesToSuccess()
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	public void UnitTwoAndThreeSheetsTraceToSuccessAfterAWrongStroke(int unit)
 	{
-		using var play = Sheet("TrazoInteractivoViewer", 1, 0, 5);
+		using var play = Sheet("TrazoSelector", unit, 0, -1);
+		play.Do("touch 617 405", "wait 2", "touch 400 100 250 250 100 400");
+		Assert.NotNull(Play.Find("TrazoFin1"));
+		play.Do("touch 100 400 250 250 400 100");
+		Assert.NotNull(Play.Find("exito"));
+	}
+
+	[Theory]
+	[InlineData(1, 5)]
+	[InlineData(2, 1)]
+	public void TrazoInteractivoViewerShowsTheInfoThenTracesToSuccess(int unit, int lesson)
+	{
+		using var play = Sheet("TrazoInteractivoViewer", unit, 0, lesson);
 		Assert.NotNull(Play.Find("InfoBox"));
 		Assert.Equal("Observa la mano y sigue el trazo", Play.Get<tk2dTextMesh>("titulo").text);
 		play.Do("wait 1", "click Box", "wait 1");
@@ -117,7 +131,8 @@ public class PaintingTests
 	public void UndoTakesBackOnlyTheLastStroke()
 	{
 		using var play = new Play("Paint");
-		play.Do("touch 200 200 400 200", "touch 200 500 400 500", "click deshacer");
+		Vector3 undo = Play.Find("deshacer").transform.position;
+		play.Do("touch 200 200 400 200", "touch 200 500 400 500", $"touch {undo.x} {undo.y}");
 		Assert.NotEqual(Clear, At(300, 200));
 		Assert.Equal(Clear, At(300, 500));
 	}

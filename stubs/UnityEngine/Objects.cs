@@ -33,6 +33,8 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object =>
 			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
+		public static T[] FindObjectsOfType<T>() where T : Object =>
+			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 		public static void DontDestroyOnLoad(Object o) => Engine.Keep(o);
 
 		/// <summary>A field-by-field copy with a new identity, as Instantiate starts from.</summary>
