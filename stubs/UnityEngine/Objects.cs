@@ -31,8 +31,7 @@ namespace UnityEngine
 		public override int GetHashCode() => instanceId;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
-		public static T FindObjectOfType<T>() where T : Object =>
-			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
+		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object =>
 			Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 		public static void DontDestroyOnLoad(Object o) => Engine.Keep(o);
