@@ -43,8 +43,9 @@ public class AlumnoPrefabScript : MonoBehaviour {
 		Debug.Log("ANchura px: "+ www.texture.width*scaleFinal.x);
 		// The sprite pivot is bottom-left, so shifting it by half its scaled width centres it
 		// horizontally.
-		imgen.transform.localPosition = new Vector3(-(www.texture.width*scaleFinal.x*0.5f),imgen.transform.localPosition.y,imgen.transform.position.z);
+		imgen.transform.localPosition = new Vector3(-(www.texture.width*scaleFinal.x*0.5f),imgen.transform.localPosition.y,imgen.transform.localPosition.z);
 		imgen.sortingOrder =2;
+		www.Dispose();
 	}
 	
 	void modificar(){

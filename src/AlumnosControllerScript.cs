@@ -25,6 +25,7 @@ public class AlumnosControllerScript : MonoBehaviour {
 	private int nextIdentifier;
 
 	private int estado = 0; // 0-> no borran ni imprimen. 1-> borran 2->imprimen
+	private int recargas; // reloads started: an older one stops when a newer one starts
 	// Use this for initialization
 	
 	void Start () {
@@ -43,6 +44,7 @@ public class AlumnosControllerScript : MonoBehaviour {
 	/// </summary>
 	IEnumerator reload() {
 
+		int recarga = ++recargas;
 		titulo.text = string.Empty;
 		seleccionActiva = false;
 		borrarBtn.SetActive(true);
@@ -100,6 +102,10 @@ public class AlumnosControllerScript : MonoBehaviour {
 			
 			// Waits for each photo to load before placing the next tile.
 			yield return StartCoroutine(layout.GetComponent<AlumnoPrefabScript>().drawPhoto());
+			if (recarga != recargas) {
+				Destroy(layout);
+				yield break;
+			}
 
 				
 			
@@ -281,12 +287,16 @@ public class AlumnosControllerScript : MonoBehaviour {
 
 		string localFilePath = string.Format("{0}/{1}",Application.persistentDataPath, nombreFoto);
 
+		// A stored file of that name that is not this pupil's own photo gets a numbered copy beside it.
+		for (int n = 1; File.Exists(localFilePath) && localFilePath != fotoSelected; n++) {
+			localFilePath = string.Format("{0}/{1}_{2}",Application.persistentDataPath, n, nombreFoto);
+		}
 
 		Debug.Log("vamos de origen: "+path +", destino: "+ localFilePath);
-		// Overwrites the copy, so photos with the same file name share one stored file.
+		// Overwrites only this pupil's own stored photo; each pupil keeps a file of its own.
 		File.Copy(path,localFilePath, true);
 		
-		fotoSelected = Application.persistentDataPath+"/"+nombreFoto; 
+		fotoSelected = localFilePath; 
 		StartCoroutine(drawPhoto(fotoSelected)); 
 		
 		
@@ -342,7 +352,9 @@ public class AlumnosControllerScript : MonoBehaviour {
 	private void createPDF(List<ActiveUser> usuariosImprimir){
 		iTextSharp.text.Document mydoc = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4.Rotate(),0,0,0,0);
 	
-		PdfWriter write = PdfWriter.GetInstance (mydoc, new FileStream (Application.streamingAssetsPath+"/imprimir.pdf", FileMode.Create));
+		// The file is let go when the method ends, also when no page was written or building one failed.
+		using FileStream salida = new FileStream (Application.streamingAssetsPath+"/imprimir.pdf", FileMode.Create);
+		PdfWriter write = PdfWriter.GetInstance (mydoc, salida);
 		mydoc.Open ();
 
 		List<ActiveUser> dataTMP = new List<ActiveUser>();
@@ -423,9 +435,9 @@ public class AlumnosControllerScript : MonoBehaviour {
 				
 				iTextSharp.text.Font arial = FontFactory.GetFont("Arial", 50, iTextSharp.text.BaseColor.BLACK);
 				
-				// One equal-width column per letter across 359 points. Each cell is 82 high with
-				// side borders only.
-				PdfPTable table = new PdfPTable(c.name.Length);
+				// One equal-width column per letter across 359 points (one empty column for an empty
+				// name). Each cell is 82 high with side borders only.
+				PdfPTable table = new PdfPTable(Mathf.Max(c.name.Length, 1));
 				table.TotalWidth = 359;
 				table.LockedWidth = true;
 				

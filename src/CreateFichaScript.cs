@@ -144,7 +144,7 @@ public class CreateFichaScript : MonoBehaviour
                         //Imprimo el texto de los Números en Imprenta
                         if (textoNumeros.Length>30)
                         {
-                            textoNumeros = textoNumeros.Remove(29);
+                            textoNumeros = textoNumeros.Remove(30);
                         }
                         //Test para el número de caracteres
                         textoFinalNumeros = new iTextSharp.text.Font(tituloImprenta, 34f, Font.NORMAL, BaseColor.BLACK);

@@ -70,7 +70,7 @@ public class TeacherToolsTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData("escolar", "pequenyo", 35, 29)]
+	[InlineData("escolar", "pequenyo", 35, 30)]
 	[InlineData("escolar", "mediano", 20, 22)]
 	[InlineData("escolar", "grande", 15, 19)]
 	[InlineData("imprenta", "pequenyo", 35, 35)]
@@ -83,10 +83,10 @@ public class TeacherToolsTests : IDisposable
 		Assert.Equal(new string('T', title) + new string('x', text), Sheet());
 	}
 
-	void AddPupil(Play play, string name)
+	void AddPupil(Play play, string name, string photo = null, int width = 40)
 	{
-		string photo = Path.Combine(photos, name + ".png");
-		File.WriteAllBytes(photo, new Texture2D(40, 20).EncodeToPNG());
+		photo ??= Path.Combine(photos, name + ".png");
+		File.WriteAllBytes(photo, new Texture2D(width, 20).EncodeToPNG());
 		play.Do("click addJugador", "type nombreAlumno " + name, "click elegirFoto", "pick " + photo, "click guardar", "wait 1");
 	}
 
@@ -149,5 +149,27 @@ public class TeacherToolsTests : IDisposable
 		Assert.Equal(new[] { "Ana" }, new DBManager().GetActiveUserFromBD().Select(u => u.name));
 		Assert.Equal(new[] { "Ana.png" }, Directory.GetFiles(Application.persistentDataPath, "*.png").Select(Path.GetFileName));
 		Assert.Equal(new[] { "Ana" }, Tiles().Select(t => t.nombre.text));
+	}
+
+	[Fact]
+	public void PhotosOfTheSameFileNameAreKeptApart()
+	{
+		using var play = new Play("AlumnosScene");
+		Directory.CreateDirectory(Path.Combine(photos, "b"));
+		AddPupil(play, "Ana", Path.Combine(photos, "foto.png"), 40);
+		AddPupil(play, "Bea", Path.Combine(photos, "b", "foto.png"), 60);
+		play.Do("click borrar", "click prefab(Clone)", "click aceptarSeleccion", "wait 1");
+		var ana = new Texture2D(1, 1);
+		Assert.True(ana.LoadImage(File.ReadAllBytes(Tiles().Single().imagenURL)));
+		Assert.Equal(40, ana.width);
+	}
+
+	[Fact]
+	public void PrintingNothingLetsTheFileGo()
+	{
+		using var play = new Play("AlumnosScene");
+		AddPupil(play, "Ana");
+		play.Do("click imprimir", "click aceptarSeleccion");
+		using (new FileStream(Path.Combine(Application.streamingAssetsPath, "imprimir.pdf"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 	}
 }
