@@ -98,6 +98,7 @@ namespace UnityEngine
 		RenderTexture(int w, int h) { width = w; height = h; contents = new Texture2D(w, h); }
 		public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height);
 		public void Release() { }
+		public static void ReleaseTemporary(RenderTexture temp) { }
 	}
 
 	public static class Graphics
