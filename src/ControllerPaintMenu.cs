@@ -188,6 +188,7 @@ public class ControllerPaintMenu : MonoBehaviour {
 			if (!initialite) {
 				spriteDataArray[tileId].premultipliedAlpha = true;
 				spriteDataArray[tileId].material = new Material(Shader.Find("tk2d/PremulVertexColor"));
+				spriteDataArray[tileId].material.mainTexture = texture;
    				spriteDataArray[tileId].materials[0] = spriteDataArray[tileId].material;
 			}
 		} else {

@@ -198,14 +198,14 @@ public class PaintToolController : MonoBehaviour {
 		Color c = new Color (0, 0, 255, 1);
 		if (TouchedPoints.Count <= 1) {
 						Vector3 lastPoint = TouchedPoints [TouchedPoints.Count - 1];
-						// SetPixel takes (x, y); here the point's y is passed as x and its x as y.
-						texture.SetPixel ((int)lastPoint.y, (int)lastPoint.x, c);
-						texture.SetPixel ((int)lastPoint.y - 1, (int)lastPoint.x - 1, c);
-						texture.SetPixel ((int)lastPoint.y + 1, (int)lastPoint.x + 1, c);
-						texture.SetPixel ((int)lastPoint.y, (int)lastPoint.x + 1, c);
-						texture.SetPixel ((int)lastPoint.y + 1, (int)lastPoint.x, c);
-						texture.SetPixel ((int)lastPoint.y - 1, (int)lastPoint.x, c);
-						texture.SetPixel ((int)lastPoint.y, (int)lastPoint.x - 1, c);
+						// SetPixel takes (x, y).
+						texture.SetPixel ((int)lastPoint.x, (int)lastPoint.y, c);
+						texture.SetPixel ((int)lastPoint.x - 1, (int)lastPoint.y - 1, c);
+						texture.SetPixel ((int)lastPoint.x + 1, (int)lastPoint.y + 1, c);
+						texture.SetPixel ((int)lastPoint.x + 1, (int)lastPoint.y, c);
+						texture.SetPixel ((int)lastPoint.x, (int)lastPoint.y + 1, c);
+						texture.SetPixel ((int)lastPoint.x, (int)lastPoint.y - 1, c);
+						texture.SetPixel ((int)lastPoint.x - 1, (int)lastPoint.y, c);
 						texture.Apply();
 				} else {
 						
@@ -216,7 +216,7 @@ public class PaintToolController : MonoBehaviour {
 						
 						for (int i=0; i<20; ++i) {
 								Vector3 interPoint = Vector3.Lerp (prevPoint, lastPoint, desp);
-				texture.SetPixel ((int)interPoint.y, (int)interPoint.x, c);
+				texture.SetPixel ((int)interPoint.x, (int)interPoint.y, c);
 				texture.Apply();
 
 								desp += 0.1f;
@@ -252,7 +252,7 @@ public class PaintToolController : MonoBehaviour {
 		texLienzo.ReadPixels (new Rect (0, 0, width, height), 0, 0, true);
 		texLienzo.Apply (true);
 		RenderTexture.active = null;
-		rt.Release ();
+		RenderTexture.ReleaseTemporary (rt);
 		yield return 0;
 	}
 

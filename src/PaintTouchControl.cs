@@ -9,11 +9,10 @@ public class PaintTouchControl : MonoBehaviour
     private Vector2 leftFingerMovedBy = Vector2.zero;
     
     /// <summary>
-    /// These initializers read the screen size when the component is created, and values set in the
-    /// Inspector replace them.
+    /// Left at 0, Start takes the screen size; values set in the Inspector are kept.
     /// </summary>
-    public int resWidth = Screen.width; 
-	public int resHeight = Screen.height;
+    public int resWidth; 
+	public int resHeight;
 	public Color fillColor;
 	public float tolerance;
 	public int x, y;
@@ -22,6 +21,10 @@ public class PaintTouchControl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		if (resWidth == 0)
+			resWidth = Screen.width;
+		if (resHeight == 0)
+			resHeight = Screen.height;
 		// The diagonal pattern goes to the renderer's material, and Update writes on it.
 		texture = new Texture2D(resWidth, resHeight);
 		GetComponent<Renderer>().material.mainTexture = texture;

@@ -116,15 +116,14 @@ public class Sticker : MonoBehaviour {
 	void Update ()
 	{
 		StartCoroutine(CounterDown());
-		LateUpdate();
 		if (DeleteTimer <= 0) {
 			Transform buttonDelete = gameObject.transform.FindChild("Delete");
 			buttonDelete.gameObject.SetActive(false);
 		}
-		if (Input.touchCount == 1) 
+		if (Input.touchCount <= 1) 
 		{
 			
-			if (Input.multiTouchEnabled) {
+			if (Input.multiTouchEnabled && Input.touchCount == 1) {
 				
 				for (int i = 0; i < Input.touchCount; i++) {
 			        Touch touch = Input.GetTouch(i);

@@ -219,20 +219,21 @@ public class TrazoController : MonoBehaviour {
 				spriteDataArray[tileType].name = "TEXTURA"+spriteCollectionsList.Count;
 				
 				for(int i=1;i<spriteCollectionsList.Count;i++){
-					UnityEngine.Object.DestroyImmediate(GameObject.Find(spriteCollectionsList[i]));
-					if(GameObject.Find(spriteCollectionsList[i]).GetComponent<tk2dSpriteCollection>().spriteCollection !=null){
+					if(GameObject.Find(spriteCollectionsList[i]) != null && GameObject.Find(spriteCollectionsList[i]).GetComponent<tk2dSpriteCollection>() != null && GameObject.Find(spriteCollectionsList[i]).GetComponent<tk2dSpriteCollection>().spriteCollection !=null){
 						if(GameObject.Find(spriteCollectionsList[i]).GetComponent<tk2dSpriteCollection>().spriteCollection.spriteDefinitions[0].material != null){
 							UnityEngine.Object.DestroyImmediate(GameObject.Find(spriteCollectionsList[i]).GetComponent<tk2dSpriteCollection>().spriteCollection.spriteDefinitions[0].material);
 						}
 						UnityEngine.Object.DestroyImmediate(GameObject.Find(spriteCollectionsList[i]).GetComponent<tk2dSpriteCollection>().spriteCollection.gameObject);
 						GameObject.Find(spriteCollectionsList[i]).GetComponent<tk2dSpriteCollection>().spriteCollection =null;
 					}
+					UnityEngine.Object.DestroyImmediate(GameObject.Find(spriteCollectionsList[i]));
 				}
 				// The premultiplied material is only set while initialite is false, which it stays
 				// until tile 1 is updated.
 				if(!initialite){
 					spriteDataArray[tileType].premultipliedAlpha = true;
 					spriteDataArray[tileType].material = new Material(Shader.Find("tk2d/PremulVertexColor"));
+					spriteDataArray[tileType].material.mainTexture = cache;
 					spriteDataArray[tileType].materials[0] = spriteDataArray[tileType].material;
 				}
 			}else{

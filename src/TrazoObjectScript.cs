@@ -19,12 +19,12 @@ public class TrazoObjectScript : MonoBehaviour {
 		painting = false;
 		identificador = idenfier;
 		inicio = new GameObject("TrazoInicio" + idenfier);		
-		inicio.transform.position = new Vector3(float.Parse(((string)trazo["inicio"]).Split(new char[]{','})[0]),float.Parse(((string)trazo["inicio"]).Split(new char[]{','})[1]), 1);
+		inicio.transform.position = new Vector3(float.Parse(((string)trazo["inicio"]).Split(new char[]{','})[0], System.Globalization.CultureInfo.InvariantCulture),float.Parse(((string)trazo["inicio"]).Split(new char[]{','})[1], System.Globalization.CultureInfo.InvariantCulture), 1);
 		CircleCollider2D c = inicio.AddComponent<CircleCollider2D>();
 		c.radius = 20;
 
 		fin = new GameObject("TrazoFin" + idenfier);		
-		fin.transform.position = new Vector3(float.Parse(((string)trazo["final"]).Split(new char[]{','})[0]),float.Parse(((string)trazo["final"]).Split(new char[]{','})[1]), 1);
+		fin.transform.position = new Vector3(float.Parse(((string)trazo["final"]).Split(new char[]{','})[0], System.Globalization.CultureInfo.InvariantCulture),float.Parse(((string)trazo["final"]).Split(new char[]{','})[1], System.Globalization.CultureInfo.InvariantCulture), 1);
 		 c = fin.AddComponent<CircleCollider2D>();
 		c.radius = 16;
 	}

@@ -201,10 +201,13 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 	/// trazoId is -1 while no stroke is being drawn, otherwise the id of the stroke started.
 	/// </summary>
 	void HandleTouch(int touchFingerId, Vector3 touchPosition, TouchPhase touchPhase){
+		// mygameobject is created only after the trazo.png load finishes, so touches before
+		// then are ignored.
+		if(mygameobject == null){
+			return;
+		}
 		switch (touchPhase) {
 		case TouchPhase.Began:
-			// mygameobject is created only after the trazo.png load finishes, so touches before
-			// then would hit a null reference.
 			if(mygameobject.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition)){
 				if(trazoId == -1){
 					foreach (TrazoObjectScript objTrazo in listaTrazos) {
@@ -212,7 +215,7 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 						// overlap, the last match in the list wins.
 						if(objTrazo.checkInitPoint(touchPosition) > 0){
 							trazoId = objTrazo.getIdentifier();
-							ultimaPosValida = Vector3.zero;
+							ultimaPosValida = touchPosition;
 							painter.SendMessage("canDrawDrawing");
 						}
 					}				
@@ -222,7 +225,7 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 						// last valid point) resumes drawing.
 						if(objTrazo.checkInitPoint(touchPosition) == trazoId){
 							ultimoPunto.SetActive(false);
-							ultimaPosValida = Vector3.zero;
+							ultimaPosValida = touchPosition;
 							painter.SendMessage("canDrawDrawing");
 						}
 					}

@@ -212,7 +212,7 @@ public class TrazosViewerScript : MonoBehaviour
                         if (check > 0)
                         {
                             trazoId = motha.getIdentifier();
-                            ultimaPosValida = Vector3.zero;
+                            ultimaPosValida = touchPosition;
                             painter.SendMessage("canDrawDrawing");
                         }
                     }
@@ -227,7 +227,7 @@ public class TrazosViewerScript : MonoBehaviour
                         if (check == trazoId)
                         {
                             ultimoPunto.SetActive(false);
-                            ultimaPosValida = Vector3.zero;
+                            ultimaPosValida = touchPosition;
                             painter.SendMessage("canDrawDrawing");
                         }
                     }

@@ -183,13 +183,23 @@ public class PaintingTests
 		Player.Host.Frames(1);
 		Input.SetTouches(Finger(0, 640, 500, 0, TouchPhase.Ended), Finger(1, 720, 500, 0, TouchPhase.Ended));
 		Player.Host.Frames(1);
-		Assert.True(sticker.transform.localScale.x > 1.2f);
+		// One pinch step of 20 pixels scales by 0.2, once a frame.
+		Assert.Equal(1.2f, sticker.transform.localScale.x, 3);
 		play.Do("touch 650 500 650 500", "click Delete");
 		Assert.Null(Play.Find("Sticker(Clone)"));
 	}
 
 	static Touch Finger(int id, float x, float y, float dx, TouchPhase phase) =>
 		new Touch { fingerId = id, position = new Vector2(x, y), deltaPosition = new Vector2(dx, 0), phase = phase };
+
+	[Fact]
+	public void APaintMenuTileShowsTheTextureItIsSent()
+	{
+		using var play = new Play("Paint");
+		var texture = new Texture2D(4, 4);
+		Play.Get<ControllerPaintMenu>("PaintMenu").UpdateTile(new object[] { 0, texture });
+		Assert.Same(texture, Play.Get<tk2dSprite>("tile").Collection.materials[0].mainTexture);
+	}
 
 	[Fact]
 	public void PaintBackgroundsBrushRelayScreenshotAndBack()
@@ -226,6 +236,22 @@ public class PaintingTests
 		play.Do("click addNewPainter", "click selectBigTipWax");
 		Assert.Equal(16, Play.Get<PaintToolController>("Painter(Clone)").brushSize);
 		Assert.Equal(2, Play.Get<PaintToolController>("Painter").brushSize);
+	}
+
+	[Fact]
+	public void TrazoControllerTileTakesEachNewTextureAfterAClear()
+	{
+		using var play = new Play("TrazoController");
+		TrazoController controller = Play.Get<TrazoController>("TrazoController");
+		Texture2D texture = null;
+		for (int i = 0; i < 3; i++)
+		{
+			play.Do("click Click_Clear");
+			controller.UpdateTile(new object[] { 0, texture = new Texture2D(4, 4) });
+		}
+		Assert.Same(texture, Play.Get<tk2dSprite>("tile").Collection.materials[0].mainTexture);
+		Assert.Null(Play.Find("TEXTURA2"));
+		Assert.NotNull(Play.Find("TEXTURA3"));
 	}
 
 	[Fact]
