@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using System;
 
@@ -136,7 +137,7 @@ public class DiccionarioVisualScript : MonoBehaviour
 	/// <summary>
 	/// Opens the word card for one picture, fills its sprite and text, and plays its audio.
 	/// </summary>
-	public void showImage(string imageName)
+	public IEnumerator showImage(string imageName)
 	{
 		mostrarLetra.SetActive (true);
         int index2 = mostrarLetraImagen.GetComponent<tk2dSprite>().GetSpriteIdByName(String.Format(imageName, new object[] { }));
@@ -148,10 +149,11 @@ public class DiccionarioVisualScript : MonoBehaviour
         WWW download = new WWW(("file://" + Application.streamingAssetsPath + "/diccionarioAudio/" + (string)hsPlist2[String.Format(imageName, new object[] { })] + ".ogg").Replace(" ", "%20"));
 
         letraAudio.clip = download.audioClip;
-        // This busy-waits on the main thread until the clip reports Loaded; a clip that fails to
-        // load never leaves this loop.
-        while (letraAudio.clip.loadState != AudioDataLoadState.Loaded)
-        { }
+        // Waits a frame at a time until the clip has loaded or failed; a failed clip still reaches
+        // Play.
+        while (letraAudio.clip.loadState != AudioDataLoadState.Loaded && letraAudio.clip.loadState != AudioDataLoadState.Failed)
+        { yield return null; }
         letraAudio.Play();
+        download.Dispose();
 	}
 }

@@ -8,7 +8,7 @@ public class ImageLetraScript : MonoBehaviour {
 	public string imageName;
 	private void openImage()
 	{
-		parent.showImage (imageName);
+		StartCoroutine (parent.showImage (imageName));
 	}
 
 	// Update is called once per frame

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +33,21 @@ public class ContentTests
 		Assert.Null(Play.Find("mostrarLetra"));
 		play.Do("touch 40 730");
 		Assert.Equal("AgeSelector", Engine.ActiveScene);
+	}
+
+	[Fact]
+	public void DiccionarioWordCardWhoseSoundIsMissingOpensWithoutFreezing()
+	{
+		using var play = new Play();
+		string shipped = Application.streamingAssetsPath;
+		Application.streamingAssetsPath = Directory.CreateTempSubdirectory("garbenor").FullName;
+		foreach (string plist in new[] { "diccionario.plist", "diccionariAudio.plist" })
+			File.Copy(Path.Combine(shipped, plist), Path.Combine(Application.streamingAssetsPath, plist));
+		play.Do("scene DiccionarioScene");
+		Assert.True(Task.Run(() => play.Do("touch 490 461", "wait 0.1")).Wait(5000));
+		Assert.Equal("ABEJA", Play.Get<tk2dTextMesh>("mostrarLetra/palabra").text);
+		play.Do("click cerrar");
+		Assert.Null(Play.Find("mostrarLetra"));
 	}
 
 	[Fact]
