@@ -102,7 +102,7 @@ public class CardItemController : MonoBehaviour {
         Debug.Log(" Load card de tipo: " + notebook.Type);
 		// The short wait lets the current frame finish before the level changes.
 		yield return new WaitForSeconds(0.1f);
-		if (notebook.Type.Equals("Arrastre"))
+		if (notebook.Type.Equals("Arrastre") && !notebook.HasOrder)
         {
             StartCoroutine(this.loadCardFromFadeScene("Arrastre"));
             yield break;
@@ -177,8 +177,8 @@ public class CardItemController : MonoBehaviour {
 			StartCoroutine(this.loadCardFromFadeScene("PintarSeleccion"));
 			yield break;
 		}
-		// This branch and the ones after it are never reached, because the same types already
-		// returned above. An ordered "Arrastre" card therefore also loads "Arrastre".
+		// Only an ordered "Arrastre" card reaches this branch, as the first one takes the unordered
+		// ones; the branches after it are never reached, because the same types already returned above.
 		if ( notebook.Type.Equals ( "Arrastre" ) ) {
 			if ( notebook.HasOrder ) {
 				Debug.Log("Cargo la escena de seleccionArrastreOrdenado...");

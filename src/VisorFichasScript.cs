@@ -513,9 +513,9 @@ public class VisorFichasScript : MonoBehaviour {
 		// A short wait follows after CurrenCard is stored and before the scene is loaded.
 		yield return new WaitForSeconds(0.1f);
 
-		// The card type picks the scene. Both "Arrastre" and "Puzzle" open the "Arrastre" scene,
-		// and types not listed load nothing.
-		if (notebook.Type.Equals("Arrastre")) {
+		// The card type picks the scene. Both an unordered "Arrastre" and "Puzzle" open the
+		// "Arrastre" scene, and types not listed load nothing.
+		if (notebook.Type.Equals("Arrastre") && !notebook.HasOrder) {
 			StartCoroutine(loadCardFromFadeScene("Arrastre"));
 		} else if (notebook.Type.Equals("Translation")) {
 			StartCoroutine(loadCardFromFadeScene("SeleccionOrdenadoTexto"));

@@ -50,6 +50,25 @@ public class CardTests
 		Assert.Equal("C00002F01", Play.Get<tk2dTextMesh>("placeholder(Clone)/name").text);
 	}
 
+	[Fact]
+	public void BrowserOpensAnOrderedDragCardInTheOrderedScene()
+	{
+		using var play = new Play();
+		Application.streamingAssetsPath = Directory.CreateTempSubdirectory("garbenor").FullName;
+		string card = "<dict><key>FolderName</key><string>C00001F0{0}</string><key>Type</key><string>Arrastre</string>{1}<key>Title</key><dict><key>ES</key><string>F0{0}</string></dict></dict>";
+		File.WriteAllText(Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, "cuadernos", "C00001")).FullName + "/C00001.plist",
+			"<plist version=\"1.0\"><dict><key>title</key><dict><key>ES</key><string>C00001</string></dict><key>cards</key><array>" +
+			string.Format(card, 1, "<key>HasOrder</key><true/>") + string.Format(card, 2, "") + "</array></dict></plist>");
+		NotebooksController.notebookList = null;
+		GameState.Instance.CurrentNotebookCode = "C00001";
+		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2", "click placeholder(Clone)", "wait 0.3");
+		string ordenada = Engine.ActiveScene;
+		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2", "click placeholder(Clone)#2", "wait 0.3");
+		NotebooksController.notebookList = null;
+		Assert.Equal("SeleccionArrastreOrdenadoInternacional", ordenada);
+		Assert.Equal("Arrastre", Engine.ActiveScene);
+	}
+
 	[Theory]
 	[InlineData("CardsController")]
 	[InlineData("SMCardsController")]
