@@ -10,6 +10,7 @@ public class InfoScreenScript : MonoBehaviour {
 	public tk2dSprite placeholder;
 	public string urlInfo;
 	public tk2dSlicedSprite fondoBlanco;
+	private tk2dSpriteCollectionData spriteData;
 	// Use this for initialization
 	void Start () {
 	
@@ -42,7 +43,12 @@ public class InfoScreenScript : MonoBehaviour {
 				}
 				tk2dSpriteCollectionSize sz2 = tk2dSpriteCollectionSize.ForTk2dCamera();
 				
-				tk2dSpriteCollectionData spriteData = tk2dRuntime.SpriteCollectionGenerator.CreateFromTexture(
+				// The collection built on the previous enable is destroyed with its material first.
+				if (spriteData != null) {
+					DestroyImmediate(spriteData.material);
+					DestroyImmediate(spriteData.gameObject);
+				}
+				spriteData = tk2dRuntime.SpriteCollectionGenerator.CreateFromTexture(
 					onlineTexture, 
 					sz2, 
 					new Rect(0,0, onlineTexture.width, onlineTexture.height), 

@@ -142,6 +142,17 @@ public class ContentTests
 	}
 
 	[Fact]
+	public void VisorFichasInfoKeepsOneImageCollectionHoweverOftenItOpens()
+	{
+		using var play = Visor(1);
+		for (int i = 0; i < 3; i++) play.Do("click info", "click cerrarInfo");
+		play.Do("click info");
+		Assert.Equal("01_info", SpriteOf("infoScreen/infoImagen"));
+		// The sheet's collection and the info's.
+		Assert.Equal(2, Named("SpriteCollection").Length);
+	}
+
+	[Fact]
 	public void VisorFichasPagingStopsAtItsEndsAndWhileInfoIsOpen()
 	{
 		using var play = Visor(1);
