@@ -132,6 +132,7 @@ public class PictogramasScript : MonoBehaviour {
 			while (sonido.clip.loadState != AudioDataLoadState.Loaded && sonido.clip.loadState != AudioDataLoadState.Failed) { yield return null; }
 			
 			sonido.Play();
+			www.Dispose();
 
 		}
 	}

@@ -161,10 +161,10 @@ public class Utilities {
     {    
         bool isChristmas = false;
         string format  = "yyyy##MM##dd HH*mm*ss";
-        // The window starts on 1 December of the current year and ends on 7 January of the
-        // following year, both taken from DateTime.Now.
-        string summerStart = DateTime.Now.Year.ToString() + "##12##01 00*00*00";
-        string summerEnd = (DateTime.Now.Year + 1).ToString() + "##01##07 00*00*00";
+        // The window starts on 1 December and ends on 7 January of the following year; the year
+        // is taken a month back, so in January the window is the one begun the December before.
+        string summerStart = DateTime.Now.AddMonths(-1).Year.ToString() + "##12##01 00*00*00";
+        string summerEnd = (DateTime.Now.AddMonths(-1).Year + 1).ToString() + "##01##07 00*00*00";
         DateTime dtSummerStart = DateTime.ParseExact(summerStart, format, null);
         DateTime dtSummerEnd = DateTime.ParseExact(summerEnd, format, null);
         DateTime dtNow = DateTime.Now;
@@ -281,6 +281,7 @@ public class Utilities {
 		{
 			Debug.Log(">>>>>> Socorro!!! I can't play the audio.");
 		}
+		audioF.Dispose();
 		
 		yield return 0;
 	}

@@ -185,6 +185,7 @@ public class VisorFichasScript : MonoBehaviour {
 	public IEnumerator showImage(){
 		
 		cleanPaintingTool ();
+		anverso = true;
 
 		Dictionary<object, object> infoFicha = new Dictionary<object, object>();
 

@@ -117,13 +117,13 @@ public class PartsTests
 	{
 		using var play = new Play();
 		DateTime hoy = DateTime.Now;
-		int y = hoy.Year;
+		int y = hoy.Year, n = hoy.AddMonths(-1).Year;
 		Assert.Equal(new DateTime(y, 6, 21) < hoy && hoy < new DateTime(y, 9, 15), Utilities.IsSummer());
-		Assert.Equal(new DateTime(y, 12, 1) < hoy && hoy < new DateTime(y + 1, 1, 7), Utilities.IsChristmas());
+		Assert.Equal(new DateTime(n, 12, 1) < hoy && hoy < new DateTime(n + 1, 1, 7), Utilities.IsChristmas());
 		Assert.Contains("Inicio verano: " + new DateTime(y, 6, 21), play.Output);
 		Assert.Contains("Fin verano: " + new DateTime(y, 9, 15), play.Output);
-		Assert.Contains("Inicio navidad: " + new DateTime(y, 12, 1), play.Output);
-		Assert.Contains("Fin navidad: " + new DateTime(y + 1, 1, 7), play.Output);
+		Assert.Contains("Inicio navidad: " + new DateTime(n, 12, 1), play.Output);
+		Assert.Contains("Fin navidad: " + new DateTime(n + 1, 1, 7), play.Output);
 	}
 
 	[Fact]
