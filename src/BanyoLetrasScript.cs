@@ -96,7 +96,8 @@ public class BanyoLetrasScript : MonoBehaviour {
 	}
 
 	public bool checkBubble(string letraBub){
-		if (letraBub.Equals(abcdario[index].ToString())){
+		// A bubble left over once the screen's targets are all popped is a miss, as index has moved on.
+		if (aciertos < numNumeros && letraBub.Equals(abcdario[index].ToString())){
 			aciertos++;
 			// Only target bubbles increment aciertos, so the screen completes exactly when all
 			// numNumeros of them are popped.

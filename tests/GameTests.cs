@@ -84,6 +84,13 @@ public class GameTests
 				Assert.True(wrong.activeSelf);
 			}
 			foreach (GameObject b in bubbles.Where(Right)) Pop(play, b, "aciertoAudio plays acierto");
+			if (round == rounds - 1)
+			{
+				// A leftover bubble popped before the success screen shows is a miss.
+				string tap;
+				while ((tap = bubbles.Where(b => !Right(b)).Select(TapBubble).FirstOrDefault(t => t != null)) == null) play.Do("wait 0.1");
+				Assert.Contains("falloAudio plays fallo", After(play, tap));
+			}
 			play.Do("wait 1");
 		}
 		Succeeds(play);
