@@ -62,9 +62,10 @@ public class BingoControllerScript : MonoBehaviour {
 			// for the file URL.
 			WWW www = new WWW(("file:///" + Application.streamingAssetsPath + "/audios/" + letras[auxImg].ToUpper() + ".ogg").Replace(" ", "%20"));
 			letra.clip = www.audioClip;
-			// Busy-waits on the main thread until the clip has loaded, so the frame stalls until
-			// then.
-			do {}while (letra.clip.loadState != AudioDataLoadState.Loaded);
+			// Waits a frame at a time until the clip has loaded or failed; a failed clip still
+			// reaches Play.
+			while (letra.clip.loadState != AudioDataLoadState.Loaded && letra.clip.loadState != AudioDataLoadState.Failed) { yield return null; }
+			www.Dispose();
 			bola.SetActive(true);
 			iTween.MoveBy(bola, iTween.Hash("y", -100f, "time", 1.5f, "easetype", "linear"));
 			iTween.ScaleTo(bola, iTween.Hash("x", 1f, "y", 1f, "time", 1.5f, "easetype", "linear"));
