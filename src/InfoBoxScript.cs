@@ -41,11 +41,11 @@ public class InfoBoxScript : MonoBehaviour
         txtTitle.text = text.ToUpper();       
     }
     
-    public void setTitleNarration(string text)
+    public IEnumerator setTitleNarration(string text)
     {
         Debug.Log("setTitleNarration: " + text );
         // An empty text means no narration, and the current clip is kept.
-        if(text.Equals(string.Empty) ) return;
+        if(text.Equals(string.Empty) ) yield break;
 
         // Spaces in the path are percent-encoded so the WWW request accepts it.
         string auidioPath = text.Replace(" ","%20");
@@ -55,10 +55,12 @@ public class InfoBoxScript : MonoBehaviour
         
         audioInstruccionesFicha.clip = loadSound.audioClip;
         
-        if(audioInstruccionesFicha.clip == null )return;
+        if(audioInstruccionesFicha.clip == null )yield break;
 
+        // Started as a coroutine, it waits a frame at a time while the clip is unloaded.
         while (audioInstruccionesFicha.clip.loadState == AudioDataLoadState.Unloaded)
         {
+            yield return null;
         }
     }
 
