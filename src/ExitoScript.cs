@@ -139,8 +139,8 @@ public class ExitoScript : MonoBehaviour
         
         iTween.ScaleTo( imageExito, iTween.Hash("x",1f, "y",1f, "z",1f, "time", timeToShow,"easeType", iTween.EaseType.easeOutElastic)); 
 
-        // The clip choice waits one frame, so it can follow the success sound that showExito
-        // starts in the same call.
+        // The clip choice waits until the success sound that showExito starts in the same call
+        // has finished, so it follows it.
         StartCoroutine(playAudioExito(starts));
     }
     
@@ -148,6 +148,7 @@ public class ExitoScript : MonoBehaviour
     private IEnumerator playAudioExito(int estrellas)
     {
         yield return 0;
+        while (audioSourceExito.isPlaying) { yield return 0; }
         // A star count outside 0 to 3 leaves the previous clip and still plays it.
         switch( estrellas )
         {

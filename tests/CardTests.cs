@@ -82,6 +82,7 @@ public class CardTests
 		Assert.Null(Play.Find("Exito/exitoPrefab"));
 		play.Do("wait 2");
 		Assert.NotNull(Play.Find("Exito/exitoPrefab"));
+		play.Do("wait 1.5");
 		Assert.Contains("audioExito plays 3estrellas", play.Output);
 		play.Do("click atras");
 		Assert.Equal("SelectorCuadernosControllerScript", Engine.ActiveScene);

@@ -35,6 +35,8 @@ public class GameTests
 		play.Do("wait 2");
 		Assert.NotNull(Play.Find("Exito/exitoPrefab"));
 		Assert.Equal(15, Play.Get<tk2dSprite>("imageExito").spriteId);
+		// The stars' sound follows the success sound.
+		play.Do("wait 1.5");
 		Assert.Equal("3estrellas", Play.Get<AudioSource>("audioExito").clip.name);
 		Assert.Equal(1f, Play.Get<tk2dClippedSprite>("progreso/barrita").ClipRect.width);
 		Assert.True(Play.Find("progreso/estrella").transform.localPosition.x >= 155);
