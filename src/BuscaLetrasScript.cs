@@ -82,7 +82,7 @@ public class BuscaLetrasScript : MonoBehaviour {
 			//randomizamos la lista
 			for (int i = letrasMostrar.Count-1; i > 0; i--){
 				//Selecciona un elemento de la lista aleatoriamente
-				int rnd = UnityEngine.Random.Range (0, i);
+				int rnd = UnityEngine.Random.Range (0, i + 1);
 				//Los intercambia
 				string temp = letrasMostrar[i];
 				letrasMostrar[i] = letrasMostrar[rnd];

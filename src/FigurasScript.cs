@@ -31,6 +31,8 @@ public class FigurasScript : MonoBehaviour
 	/// </summary>
 	private float page = 1;
 	private float numpages = 4;
+	// Set once a round is solved, until the next round's buttons are reset, so it counts once.
+	private bool resuelto;
 
 	private string[] fifuras = {"circulo1", "circulo2", "cuadrado1", "cuadrado2", "triangulo1", "triangulo2"};
 	// Use this for initialization
@@ -53,6 +55,7 @@ public class FigurasScript : MonoBehaviour
 		botones2.GetComponent<tk2dSprite> ().SetSprite ("toque");
 		botones3.GetComponent<tk2dSprite> ().SetSprite ("toque");
 		botones4.GetComponent<tk2dSprite> ().SetSprite ("toque");
+		resuelto = false;
 
 		// Rounds 1 and 2 offer only the first four shapes; rounds 3 and 4 offer all six.
 		if (page == 1 || page == 2) {
@@ -98,10 +101,11 @@ public class FigurasScript : MonoBehaviour
 	/// </summary>
 	private void chechSolution()
 	{
-		if (patrin1.GetComponent<tk2dSprite>().CurrentSprite.name.Equals(botones1.GetComponent<tk2dSprite>().CurrentSprite.name) &&
+		if (!resuelto && patrin1.GetComponent<tk2dSprite>().CurrentSprite.name.Equals(botones1.GetComponent<tk2dSprite>().CurrentSprite.name) &&
 		    patrin2.GetComponent<tk2dSprite>().CurrentSprite.name.Equals(botones2.GetComponent<tk2dSprite>().CurrentSprite.name) &&
 		    patrin3.GetComponent<tk2dSprite>().CurrentSprite.name.Equals(botones3.GetComponent<tk2dSprite>().CurrentSprite.name) &&
 		    patrin4.GetComponent<tk2dSprite>().CurrentSprite.name.Equals(botones4.GetComponent<tk2dSprite>().CurrentSprite.name)) {
+			resuelto = true;
 			acierto.Play();
 			page++;
 			StartCoroutine (showNewObjetivo ());
