@@ -35,6 +35,8 @@ public class GameTests
 		play.Do("wait 2");
 		Assert.NotNull(Play.Find("Exito/exitoPrefab"));
 		Assert.Equal(15, Play.Get<tk2dSprite>("imageExito").spriteId);
+		// The stars' sound follows the success sound.
+		play.Do("wait 1.5");
 		Assert.Equal("3estrellas", Play.Get<AudioSource>("audioExito").clip.name);
 		Assert.Equal(1f, Play.Get<tk2dClippedSprite>("progreso/barrita").ClipRect.width);
 		Assert.True(Play.Find("progreso/estrella").transform.localPosition.x >= 155);
@@ -84,6 +86,13 @@ public class GameTests
 				Assert.True(wrong.activeSelf);
 			}
 			foreach (GameObject b in bubbles.Where(Right)) Pop(play, b, "aciertoAudio plays acierto");
+			if (round == rounds - 1)
+			{
+				// A leftover bubble popped before the success screen shows is a miss.
+				string tap;
+				while ((tap = bubbles.Where(b => !Right(b)).Select(TapBubble).FirstOrDefault(t => t != null)) == null) play.Do("wait 0.1");
+				Assert.Contains("falloAudio plays fallo", After(play, tap));
+			}
 			play.Do("wait 1");
 		}
 		Succeeds(play);
