@@ -262,6 +262,9 @@ public class GameTests
 		Assert.Contains(Draw(), "AEIOU");
 		play.Do("click soloAbc");
 		Assert.Equal("ABCDEFGHIJKLMNOPQRSTUVWXYZÑ", string.Concat(Enumerable.Range(0, 27).Select(_ => Draw()).OrderBy(l => l, StringComparer.Ordinal)));
+		// A letter whose sound fails to load is still drawn, silently.
+		Application.streamingAssetsPath = System.IO.Directory.CreateTempSubdirectory("garbenor").FullName;
+		Assert.True(System.Threading.Tasks.Task.Run(() => play.Do("click bombo", "click bombo", "wait 2.5")).Wait(5000));
 	}
 
 	[Fact]
