@@ -34,16 +34,27 @@ public class CardTests
 		Assert.Equal("Paint", Engine.ActiveScene);
 	}
 
+	/// <summary>A card of a notebook's plist, titled by its folder.</summary>
+	static string Card(string folder, string type, string extra = "") =>
+		$"<dict><key>FolderName</key><string>{folder}</string><key>Type</key><string>{type}</string>{extra}<key>Title</key><dict><key>ES</key><string>{folder}</string></dict></dict>";
+
+	/// <summary>A run on a data folder of its own that holds the given notebooks, one of them chosen.</summary>
+	static Play Notebooks(string chosen, params (string Id, string Cards)[] notebooks)
+	{
+		var play = new Play();
+		Application.streamingAssetsPath = Directory.CreateTempSubdirectory("garbenor").FullName;
+		foreach (var (id, cards) in notebooks)
+			File.WriteAllText(Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, "cuadernos", id)).FullName + "/" + id + ".plist",
+				$"<plist version=\"1.0\"><dict><key>title</key><dict><key>ES</key><string>{id}</string></dict><key>cards</key><array>{cards}</array></dict></plist>");
+		NotebooksController.notebookList = null;
+		GameState.Instance.CurrentNotebookCode = chosen;
+		return play;
+	}
+
 	[Fact]
 	public void BrowserShowsTheChosenOfTwoNotebooks()
 	{
-		using var play = new Play();
-		Application.streamingAssetsPath = Directory.CreateTempSubdirectory("garbenor").FullName;
-		foreach (string id in new[] { "C00001", "C00002" })
-			File.WriteAllText(Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, "cuadernos", id)).FullName + "/" + id + ".plist",
-				$"<plist version=\"1.0\"><dict><key>title</key><dict><key>ES</key><string>{id}</string></dict><key>cards</key><array><dict><key>FolderName</key><string>{id}F01</string><key>Type</key><string>Memory</string><key>Title</key><dict><key>ES</key><string>{id}F01</string></dict></dict></array></dict></plist>");
-		NotebooksController.notebookList = null;
-		GameState.Instance.CurrentNotebookCode = "C00002";
+		using var play = Notebooks("C00002", ("C00001", Card("C00001F01", "Memory")), ("C00002", Card("C00002F01", "Memory")));
 		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2");
 		NotebooksController.notebookList = null;
 		Assert.Equal("C00002", Play.Get<tk2dTextMesh>("title").text);
@@ -53,14 +64,7 @@ public class CardTests
 	[Fact]
 	public void BrowserOpensAnOrderedDragCardInTheOrderedScene()
 	{
-		using var play = new Play();
-		Application.streamingAssetsPath = Directory.CreateTempSubdirectory("garbenor").FullName;
-		string card = "<dict><key>FolderName</key><string>C00001F0{0}</string><key>Type</key><string>Arrastre</string>{1}<key>Title</key><dict><key>ES</key><string>F0{0}</string></dict></dict>";
-		File.WriteAllText(Directory.CreateDirectory(Path.Combine(Application.streamingAssetsPath, "cuadernos", "C00001")).FullName + "/C00001.plist",
-			"<plist version=\"1.0\"><dict><key>title</key><dict><key>ES</key><string>C00001</string></dict><key>cards</key><array>" +
-			string.Format(card, 1, "<key>HasOrder</key><true/>") + string.Format(card, 2, "") + "</array></dict></plist>");
-		NotebooksController.notebookList = null;
-		GameState.Instance.CurrentNotebookCode = "C00001";
+		using var play = Notebooks("C00001", ("C00001", Card("C00001F01", "Arrastre", "<key>HasOrder</key><true/>") + Card("C00001F02", "Arrastre")));
 		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2", "click placeholder(Clone)", "wait 0.3");
 		string ordenada = Engine.ActiveScene;
 		play.Do("scene SelectorCuadernosControllerScript", "wait 0.2", "click placeholder(Clone)#2", "wait 0.3");
