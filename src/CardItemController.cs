@@ -6,11 +6,10 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// This is the card tile in a workbook page. Both the title and the scene it loads come from the
-/// notebook field, not from Card.
+/// This is the card tile in a workbook page. Both the title and the scene it loads come from its
+/// card.
 /// </summary>
 public class CardItemController : MonoBehaviour {
-    public Card notebook;
     private Card card;
 
     public tk2dTextMesh name;
@@ -37,7 +36,7 @@ public class CardItemController : MonoBehaviour {
     /// </summary>
     private string getCardTitle()
     {
-        if (notebook == null)
+        if (card == null)
         {
             Debug.Log("***ESTO ES UN ERROR *** No se encuentra la card para extraer el titulo del infobox.");
             return string.Empty;
@@ -45,7 +44,7 @@ public class CardItemController : MonoBehaviour {
         else
         {
             Dictionary<object, object> title = new Dictionary<object, object>();
-            title = this.notebook.Title;
+            title = this.card.Title;
             if (title.ContainsKey(GameState.Instance.ActiveUserLanguaje))
             {
                 return title[GameState.Instance.ActiveUserLanguaje].ToString();
@@ -64,14 +63,14 @@ public class CardItemController : MonoBehaviour {
     {
         name.text = this.getCardTitle().ToUpper();
         // Aqui es donde recogemos la foto apuntada por la card:
-        if (this.notebook.ImageLocation.Length > 2)
+        if (this.card.ImageLocation.Length > 2)
         {
 
             // Each card folder has its own atlas under the notebook code.
             tk2dSpriteCollectionData atlas =
-            UtilitiesViewers.getAtlasFromPersistentPathFichas(GameState.Instance.CurrentNotebookCode + "/" + this.notebook.FolderName + "/atlas");
+            UtilitiesViewers.getAtlasFromPersistentPathFichas(GameState.Instance.CurrentNotebookCode + "/" + this.card.FolderName + "/atlas");
 
-            cardSprite.SetSprite(atlas, Utilities.stringWithoutExtension(this.notebook.ImageLocation));
+            cardSprite.SetSprite(atlas, Utilities.stringWithoutExtension(this.card.ImageLocation));
 
         }
 
@@ -89,7 +88,7 @@ public class CardItemController : MonoBehaviour {
     {
 
         GameState.Instance.CurrentNotebookCode = parentNotebook.NotebookID;
-        GameState.Instance.CurrenCard = notebook;
+        GameState.Instance.CurrenCard = card;
         StartCoroutine(this.loadCard());
     }
 
@@ -99,88 +98,88 @@ public class CardItemController : MonoBehaviour {
     /// </summary>
     public IEnumerator loadCard()
     {
-        Debug.Log(" Load card de tipo: " + notebook.Type);
+        Debug.Log(" Load card de tipo: " + card.Type);
 		// The short wait lets the current frame finish before the level changes.
 		yield return new WaitForSeconds(0.1f);
-		if (notebook.Type.Equals("Arrastre") && !notebook.HasOrder)
+		if (card.Type.Equals("Arrastre") && !card.HasOrder)
         {
             StartCoroutine(this.loadCardFromFadeScene("Arrastre"));
             yield break;
         }
-        if (notebook.Type.Equals("Translation"))
+        if (card.Type.Equals("Translation"))
         {
             StartCoroutine(this.loadCardFromFadeScene("SeleccionOrdenadoTexto"));
             yield break;
         }
-        if (notebook.Type.Equals("Seleccion"))
+        if (card.Type.Equals("Seleccion"))
         {
             StartCoroutine(this.loadCardFromFadeScene("SeleccionObjetivos"));
             yield break;
         }
-        if (notebook.Type.Equals("Memory"))
+        if (card.Type.Equals("Memory"))
         {
             StartCoroutine(this.loadCardFromFadeScene("Memory"));
             yield break;
         }
-        if (notebook.Type.Equals("Difference"))
+        if (card.Type.Equals("Difference"))
         {
             StartCoroutine(this.loadCardFromFadeScene("Differences"));
             yield break;
         }
-        if (notebook.Type.Equals("Pintar"))
+        if (card.Type.Equals("Pintar"))
         {
             StartCoroutine(this.loadCardFromFadeScene("Paint"));
             yield break;
         }
-        if (notebook.Type.Equals("Count"))
+        if (card.Type.Equals("Count"))
         {
 			StartCoroutine(this.loadCardFromFadeScene("Contar"));
 			yield break;
         }
-        if (notebook.Type.Equals("Ahorcado"))
+        if (card.Type.Equals("Ahorcado"))
         {
 			StartCoroutine(this.loadCardFromFadeScene("Ahorcado"));
 			yield break;
         }
-		if (notebook.Type.Equals("Crucigrama"))
+		if (card.Type.Equals("Crucigrama"))
 		{
 			StartCoroutine(this.loadCardFromFadeScene("Crucigrama"));
 			yield break;
 		}
-		if (notebook.Type.Equals("Laberinto"))
+		if (card.Type.Equals("Laberinto"))
 		{
 			StartCoroutine(this.loadCardFromFadeScene("Laberinto"));
 			yield break;
 		}
-		if (notebook.Type.Equals("Wordsearch"))
+		if (card.Type.Equals("Wordsearch"))
 		{
 			StartCoroutine(this.loadCardFromFadeScene("SopaLetrasScene"));
 			yield break;
 		}
-		if (notebook.Type.Equals("Puzzle"))
+		if (card.Type.Equals("Puzzle"))
 		{
 			StartCoroutine(this.loadCardFromFadeScene("Arrastre"));
 			yield break;
         }
-        if (notebook.Type.Equals("Libre"))
+        if (card.Type.Equals("Libre"))
         {
 			StartCoroutine(this.loadCardFromFadeScene("Libre"));
 			yield break;
         }
-		if (notebook.Type.Equals("Trazo"))
+		if (card.Type.Equals("Trazo"))
 		{
 			StartCoroutine(this.loadCardFromFadeScene("Trazo"));
 			yield break;
 		}
-		if (notebook.Type.Equals("SelectPaint"))
+		if (card.Type.Equals("SelectPaint"))
 		{
 			StartCoroutine(this.loadCardFromFadeScene("PintarSeleccion"));
 			yield break;
 		}
 		// Only an ordered "Arrastre" card reaches this branch, as the first one takes the unordered
 		// ones; the branches after it are never reached, because the same types already returned above.
-		if ( notebook.Type.Equals ( "Arrastre" ) ) {
-			if ( notebook.HasOrder ) {
+		if ( card.Type.Equals ( "Arrastre" ) ) {
+			if ( card.HasOrder ) {
 				Debug.Log("Cargo la escena de seleccionArrastreOrdenado...");
 				StartCoroutine(this.loadCardFromFadeScene("SeleccionArrastreOrdenadoInternacional"));
 				yield break;
@@ -189,17 +188,17 @@ public class CardItemController : MonoBehaviour {
 			StartCoroutine(this.loadCardFromFadeScene("Arrastre"));
 			yield break;
         }
-        if (notebook.Type.Equals("Memory"))
+        if (card.Type.Equals("Memory"))
         {
             StartCoroutine(this.loadCardFromFadeScene("Memory"));
             yield break;
         }
-        if (notebook.Type.Equals("Difference"))
+        if (card.Type.Equals("Difference"))
         {
 			StartCoroutine(this.loadCardFromFadeScene("Differences"));
 			yield break;
         }
-		if (notebook.Type.Equals("Ahorcado"))
+		if (card.Type.Equals("Ahorcado"))
 		{
 			StartCoroutine(this.loadCardFromFadeScene("Ahorcado"));
 			yield break;

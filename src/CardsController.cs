@@ -73,7 +73,7 @@ public class CardsController : MonoBehaviour
 			listCardsPrefabs.Add ( prefab_Card );
 			
 			CardItemController itemController = prefab_Card.GetComponent<CardItemController>();
-			itemController.notebook = card;
+			itemController.Card = card;
 			itemController.parentNotebook = currentNotebook;
 
 		}

@@ -67,7 +67,7 @@ public class SelectorCuadernosControllerScript: MonoBehaviour
     {
       GameObject placeholdeAux = (GameObject)Instantiate(this.placeholder);
       placeholdeAux.transform.position = new Vector3(x, y, -2.0f);
-      placeholdeAux.GetComponent<CardItemController>().notebook = cardAux;
+      placeholdeAux.GetComponent<CardItemController>().Card = cardAux;
       placeholdeAux.GetComponent<CardItemController>().parentNotebook = currentNotebook;
       placeholdeAux.transform.parent = this.manualScrollableArea.contentContainer.transform;
       yield return StartCoroutine(placeholdeAux.GetComponent<CardItemController>().itemUpdate());

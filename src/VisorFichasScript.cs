@@ -40,7 +40,7 @@ public class VisorFichasScript : MonoBehaviour {
 
 	bool paletaOut;
 
-	private Card notebook;
+	private Card card;
 	private Notebook notebookSelected;
 	
 	/// <summary>
@@ -504,61 +504,61 @@ public class VisorFichasScript : MonoBehaviour {
 		// call, or null, is used.
 		foreach (Card cardAux in NotebooksController.notebooksInWorkbooks(notebookSelected)) {
 			if (cardAux.FolderName.Equals(ficha)) {
-				notebook = cardAux;
-				Debug.Log("notebook: " + notebook.FolderName);
+				card = cardAux;
+				Debug.Log("notebook: " + card.FolderName);
 			}
 		}
 		
-		GameState.Instance.CurrenCard = notebook;
+		GameState.Instance.CurrenCard = card;
 
 		// A short wait follows after CurrenCard is stored and before the scene is loaded.
 		yield return new WaitForSeconds(0.1f);
 
 		// The card type picks the scene. Both an unordered "Arrastre" and "Puzzle" open the
 		// "Arrastre" scene, and types not listed load nothing.
-		if (notebook.Type.Equals("Arrastre") && !notebook.HasOrder) {
+		if (card.Type.Equals("Arrastre") && !card.HasOrder) {
 			StartCoroutine(loadCardFromFadeScene("Arrastre"));
-		} else if (notebook.Type.Equals("Translation")) {
+		} else if (card.Type.Equals("Translation")) {
 			StartCoroutine(loadCardFromFadeScene("SeleccionOrdenadoTexto"));
-		} else if (notebook.Type.Equals("Seleccion")) {
+		} else if (card.Type.Equals("Seleccion")) {
 			StartCoroutine(loadCardFromFadeScene("SeleccionObjetivos"));
-		} else if (notebook.Type.Equals("Memory")) {
+		} else if (card.Type.Equals("Memory")) {
 			StartCoroutine(loadCardFromFadeScene("Memory"));
-		} else if (notebook.Type.Equals("Trazo")) {
+		} else if (card.Type.Equals("Trazo")) {
 			StartCoroutine(loadCardFromFadeScene("Trazo"));
-		} else if (notebook.Type.Equals("Difference")) {
+		} else if (card.Type.Equals("Difference")) {
 			StartCoroutine(loadCardFromFadeScene("Differences"));
-		} else if (notebook.Type.Equals("Pintar")) {
+		} else if (card.Type.Equals("Pintar")) {
 			StartCoroutine(loadCardFromFadeScene("Paint"));			
-		} else if (notebook.Type.Equals("Count")) {
+		} else if (card.Type.Equals("Count")) {
 			StartCoroutine(loadCardFromFadeScene("Contar"));
-		} else if (notebook.Type.Equals("Ahorcado")) {
+		} else if (card.Type.Equals("Ahorcado")) {
 			StartCoroutine(loadCardFromFadeScene("Ahorcado"));
-		} else if (notebook.Type.Equals("Crucigrama")) {
+		} else if (card.Type.Equals("Crucigrama")) {
 			StartCoroutine(loadCardFromFadeScene("Crucigrama"));
-		} else if (notebook.Type.Equals("Laberinto")) {
+		} else if (card.Type.Equals("Laberinto")) {
 			StartCoroutine(loadCardFromFadeScene("Laberinto"));
-		} else if (notebook.Type.Equals("Wordsearch")) {
+		} else if (card.Type.Equals("Wordsearch")) {
 			StartCoroutine(loadCardFromFadeScene("SopaLetrasScene"));
-		} else if (notebook.Type.Equals("Puzzle")) {
+		} else if (card.Type.Equals("Puzzle")) {
 			StartCoroutine(loadCardFromFadeScene("Arrastre"));
-		} else if( notebook.Type.Equals("SelectPaint")){
+		} else if( card.Type.Equals("SelectPaint")){
 			StartCoroutine(loadCardFromFadeScene("PintarSeleccion"));
-		} else if (notebook.Type.Equals("Arrastre")) {
-			if (notebook.HasOrder){
+		} else if (card.Type.Equals("Arrastre")) {
+			if (card.HasOrder){
 				Debug.Log("Cargo la escena de seleccionArrastreOrdenado...");
 				StartCoroutine(loadCardFromFadeScene("SeleccionArrastreOrdenadoInternacional"));
 			}else{
 				Debug.Log("Cargo la escena de seleccionArrastre...");
 				StartCoroutine(loadCardFromFadeScene("Arrastre"));
 			}
-		} else if (notebook.Type.Equals("Memory")) {
+		} else if (card.Type.Equals("Memory")) {
 			StartCoroutine(loadCardFromFadeScene("Memory"));
-		} else if (notebook.Type.Equals("Difference")) {
+		} else if (card.Type.Equals("Difference")) {
 			StartCoroutine(loadCardFromFadeScene("Differences"));
-		} else if(notebook.Type.Equals("Ahorcado")){
+		} else if(card.Type.Equals("Ahorcado")){
 			StartCoroutine(loadCardFromFadeScene("Ahorcado"));
-		} else if(notebook.Type.Equals("Libre")){
+		} else if(card.Type.Equals("Libre")){
 			StartCoroutine(loadCardFromFadeScene("Libre"));
 		}
 	}
