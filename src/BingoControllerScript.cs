@@ -56,11 +56,11 @@ public class BingoControllerScript : MonoBehaviour {
 		// Blocks a second draw while the ball animation is running.
 		if (!bloqueada){
 			bloqueada = true;
-			int auxImg;
-			auxImg = UnityEngine.Random.Range(0, letras.Count);
+			int indiceLetra;
+			indiceLetra = UnityEngine.Random.Range(0, letras.Count);
 			// Audio file name is the upper-case letter; spaces in the streaming path are escaped
 			// for the file URL.
-			WWW www = new WWW(("file:///" + Application.streamingAssetsPath + "/audios/" + letras[auxImg].ToUpper() + ".ogg").Replace(" ", "%20"));
+			WWW www = new WWW(("file:///" + Application.streamingAssetsPath + "/audios/" + letras[indiceLetra].ToUpper() + ".ogg").Replace(" ", "%20"));
 			letra.clip = www.audioClip;
 			// Waits a frame at a time until the clip has loaded or failed; a failed clip still
 			// reaches Play.
@@ -70,10 +70,10 @@ public class BingoControllerScript : MonoBehaviour {
 			iTween.MoveBy(bola, iTween.Hash("y", -100f, "time", 1.5f, "easetype", "linear"));
 			iTween.ScaleTo(bola, iTween.Hash("x", 1f, "y", 1f, "time", 1.5f, "easetype", "linear"));
 			yield return new WaitForSeconds(0.5f);
-			letraBola.text = letras[auxImg].ToUpper();
+			letraBola.text = letras[indiceLetra].ToUpper();
 			yield return new WaitForSeconds(1.5f);
-			letraMay.text = letras[auxImg].ToUpper();
-			letraMin.text = letras[auxImg].ToLower();
+			letraMay.text = letras[indiceLetra].ToUpper();
+			letraMin.text = letras[indiceLetra].ToLower();
 			letra.Play();
 			yield return new WaitForSeconds(0.15f);
 			bola.transform.localScale = new Vector3(0, 0, 0);
@@ -83,7 +83,7 @@ public class BingoControllerScript : MonoBehaviour {
 			bola.SetActive(false);
 			// The letter leaves the pool only after its animation completes, so each letter
 			// appears once per pass.
-			letras.RemoveAt(auxImg);
+			letras.RemoveAt(indiceLetra);
 			bloqueada = false;
 		}
 		yield return 0;

@@ -66,8 +66,8 @@ public class CantidadesScript : MonoBehaviour {
 		numeroAMostrar.transform.localScale = new Vector3(0,0,0);
 		numeroAMostrar.SetActive(false);
 		numeroAMostrar.GetComponent<tk2dSprite>().SetSprite(numeroEjemplo.ToString());
-		int randimIndex = UnityEngine.Random.Range(0, imagenes.Length);
-		imagenUsada = imagenes[randimIndex];
+		int randomIndex = UnityEngine.Random.Range(0, imagenes.Length);
+		imagenUsada = imagenes[randomIndex];
 
 		// Nine fixed slots in a 3x3 grid; a slot is removed after use so no two objects overlap.
 		List<Vector3> posiciones = new List<Vector3>();

@@ -34,7 +34,7 @@ public class FigurasScript : MonoBehaviour
 	// Set once a round is solved, until the next round's buttons are reset, so it counts once.
 	private bool resuelto;
 
-	private string[] fifuras = {"circulo1", "circulo2", "cuadrado1", "cuadrado2", "triangulo1", "triangulo2"};
+	private string[] figuras = {"circulo1", "circulo2", "cuadrado1", "cuadrado2", "triangulo1", "triangulo2"};
 	// Use this for initialization
 	void Start () {
 		showInfo ();
@@ -62,14 +62,14 @@ public class FigurasScript : MonoBehaviour
 			figurasUsadas = new string[4];
 			for (int i = 0; i < 4; i++)
 			{
-				figurasUsadas[i] = fifuras[i];
+				figurasUsadas[i] = figuras[i];
 			}
 		}
 		else
 		{
 			figurasUsadas = new string[6];
-			// This aliases fifuras itself, so the shuffle below reorders that field as well.
-			figurasUsadas = fifuras;
+			// This aliases figuras itself, so the shuffle below reorders that field as well.
+			figurasUsadas = figuras;
 		}
 
 		// The shuffle sets the order in which tapping cycles through the shapes.
@@ -99,7 +99,7 @@ public class FigurasScript : MonoBehaviour
 	/// <summary>
 	/// Solved only when all four buttons match their pattern slots by sprite name.
 	/// </summary>
-	private void chechSolution()
+	private void checkSolution()
 	{
 		if (!resuelto && patrin1.GetComponent<tk2dSprite>().CurrentSprite.name.Equals(botones1.GetComponent<tk2dSprite>().CurrentSprite.name) &&
 		    patrin2.GetComponent<tk2dSprite>().CurrentSprite.name.Equals(botones2.GetComponent<tk2dSprite>().CurrentSprite.name) &&
@@ -134,7 +134,7 @@ public class FigurasScript : MonoBehaviour
 		{
 			botones1.GetComponent<tk2dSprite>().SetSprite(figurasUsadas[estado + 1]);
 		}
-		chechSolution();
+		checkSolution();
 	}
 
 	
@@ -158,7 +158,7 @@ public class FigurasScript : MonoBehaviour
 		{
 			botones2.GetComponent<tk2dSprite>().SetSprite(figurasUsadas[estado + 1]);
 		}
-		chechSolution();
+		checkSolution();
 	}
 
 	
@@ -182,7 +182,7 @@ public class FigurasScript : MonoBehaviour
 		{
 			botones3.GetComponent<tk2dSprite>().SetSprite(figurasUsadas[estado + 1]);
 		}
-		chechSolution();
+		checkSolution();
 	}
 
 	
@@ -206,7 +206,7 @@ public class FigurasScript : MonoBehaviour
 		{
 			botones4.GetComponent<tk2dSprite>().SetSprite(figurasUsadas[estado + 1]);
 		}
-		chechSolution();
+		checkSolution();
 	}
 
 	private void goBack()

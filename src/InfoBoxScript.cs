@@ -48,10 +48,10 @@ public class InfoBoxScript : MonoBehaviour
         if(text.Equals(string.Empty) ) yield break;
 
         // Spaces in the path are percent-encoded so the WWW request accepts it.
-        string auidioPath = text.Replace(" ","%20");
-        Debug.Log("auidioPath : " + auidioPath);
+        string audioPath = text.Replace(" ","%20");
+        Debug.Log("audioPath : " + audioPath);
 
-        WWW loadSound = new WWW(auidioPath);
+        WWW loadSound = new WWW(audioPath);
         
         audioInstruccionesFicha.clip = loadSound.audioClip;
         

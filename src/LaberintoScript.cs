@@ -64,7 +64,7 @@ public class LaberintoScript : MonoBehaviour {
 			break;
 		}
 
-		List<Vector3> putaVida = new List<Vector3>();
+		List<Vector3> camino = new List<Vector3>();
 		objetivo.GetComponent<tk2dSprite> ().SetSprite (figura);
 		objetivo.SetActive (true);
 		// Random.Range with ints excludes the top, so start and end rows are 1 to 4.
@@ -108,22 +108,22 @@ public class LaberintoScript : MonoBehaviour {
 			if (resultado == 1)
 			{
 				//arriba
-				putaVida.Add(new Vector2(columnaAux, inicioAux -1));
+				camino.Add(new Vector2(columnaAux, inicioAux -1));
 				inicioAux--;
 				resPrev = 1;
 			}
 			if (resultado == 2)
 			{
 				//derecha
-				putaVida.Add(new Vector2(columnaAux + 1, inicioAux));
-				putaVida.Add(new Vector2(columnaAux + 2, inicioAux));
+				camino.Add(new Vector2(columnaAux + 1, inicioAux));
+				camino.Add(new Vector2(columnaAux + 2, inicioAux));
 				columnaAux += 2;
 				resPrev = -1;
 			}
 			if (resultado == 3)
 			{
 				//abajo
-				putaVida.Add (new Vector2(columnaAux, inicioAux+1));
+				camino.Add (new Vector2(columnaAux, inicioAux+1));
 				inicioAux++;
 				resPrev = 3;
 			}
@@ -149,7 +149,7 @@ public class LaberintoScript : MonoBehaviour {
 
 		List<Vector3> listaResolucion = new List<Vector3>();
 		listaResolucion.Add (new Vector3 (1, inicio, 0));
-		foreach (Vector2 auxVc in putaVida)
+		foreach (Vector2 auxVc in camino)
 		{
 			// Steps outside the 5×4 grid are dropped; z holds each kept cell's position in the
 			// touch order.

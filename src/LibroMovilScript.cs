@@ -11,116 +11,116 @@ public class LibroMovilScript : MonoBehaviour
 	public GameObject img4;
 	public GameObject img5;
 
-	private int siceIndex1;
-	private int siceIndex2;
-	private int siceIndex3;
-	private int siceIndex4;
-	private int siceIndex5;
+	private int imageIndex1;
+	private int imageIndex2;
+	private int imageIndex3;
+	private int imageIndex4;
+	private int imageIndex5;
 	/// <summary>
 	/// Highest index, not a count: indices 0..9 map to sprites "_01".."_10".
 	/// </summary>
-	private int sizeArray = 9;
+	private int lastIndex = 9;
 	// Use this for initialization
 	void Start ()
     {
-		siceIndex1 = 0;
-		siceIndex2 = 0;
-		siceIndex3 = 0;
-		siceIndex4 = 0;
-		siceIndex5 = 0;
+		imageIndex1 = 0;
+		imageIndex2 = 0;
+		imageIndex3 = 0;
+		imageIndex4 = 0;
+		imageIndex5 = 0;
 	}
 
 	private void up1()
 	{
-		siceIndex1++;
-		if (siceIndex1 > sizeArray) {
-			siceIndex1 = 0;
+		imageIndex1++;
+		if (imageIndex1 > lastIndex) {
+			imageIndex1 = 0;
 		}
 		// "{00:00}" pads to two digits, so index 0 of strip 1 gives "01_01" and index 9 gives
 		// "01_10".
-		img1.GetComponent<tk2dSprite> ().SetSprite ("01_" + string.Format ("{00:00}", siceIndex1+1));
+		img1.GetComponent<tk2dSprite> ().SetSprite ("01_" + string.Format ("{00:00}", imageIndex1+1));
 	}
 
 	private void down1()
 	{
-		siceIndex1--;
+		imageIndex1--;
 		// Stepping down from the first image wraps around to the tenth.
-		if (siceIndex1 < 0) {
-			siceIndex1 = sizeArray;
+		if (imageIndex1 < 0) {
+			imageIndex1 = lastIndex;
 		}
-		img1.GetComponent<tk2dSprite> ().SetSprite ("01_" + string.Format ("{00:00}", siceIndex1+1));
+		img1.GetComponent<tk2dSprite> ().SetSprite ("01_" + string.Format ("{00:00}", imageIndex1+1));
 	}
 
 	private void up2()
 	{
-		siceIndex2++;
-		if (siceIndex2 > sizeArray) {
-			siceIndex2 = 0;
+		imageIndex2++;
+		if (imageIndex2 > lastIndex) {
+			imageIndex2 = 0;
 		}
-		img2.GetComponent<tk2dSprite> ().SetSprite ("02_" + string.Format ("{00:00}", siceIndex2+1));
+		img2.GetComponent<tk2dSprite> ().SetSprite ("02_" + string.Format ("{00:00}", imageIndex2+1));
 	}
 	
 	private void down2()
 	{
-		siceIndex2--;
-		if (siceIndex2 < 0) {
-			siceIndex2 = sizeArray;
+		imageIndex2--;
+		if (imageIndex2 < 0) {
+			imageIndex2 = lastIndex;
 		}
-		img2.GetComponent<tk2dSprite> ().SetSprite ("02_" + string.Format ("{00:00}", siceIndex2+1));
+		img2.GetComponent<tk2dSprite> ().SetSprite ("02_" + string.Format ("{00:00}", imageIndex2+1));
 	}
 
 	private void up3()
 	{
-		siceIndex3++;
-		if (siceIndex3 > sizeArray) {
-			siceIndex3 = 0;
+		imageIndex3++;
+		if (imageIndex3 > lastIndex) {
+			imageIndex3 = 0;
 		}
-		img3.GetComponent<tk2dSprite> ().SetSprite ("03_" + string.Format ("{00:00}", siceIndex3+1));
+		img3.GetComponent<tk2dSprite> ().SetSprite ("03_" + string.Format ("{00:00}", imageIndex3+1));
 	}
 	
 	private void down3()
 	{
-		siceIndex3--;
-		if (siceIndex3 < 0) {
-			siceIndex3 = sizeArray;
+		imageIndex3--;
+		if (imageIndex3 < 0) {
+			imageIndex3 = lastIndex;
 		}
-		img3.GetComponent<tk2dSprite> ().SetSprite ("03_" + string.Format ("{00:00}", siceIndex3+1));
+		img3.GetComponent<tk2dSprite> ().SetSprite ("03_" + string.Format ("{00:00}", imageIndex3+1));
 	}
 
 	private void up4()
 	{
-		siceIndex4++;
-		if (siceIndex4 > sizeArray) {
-			siceIndex4 = 0;
+		imageIndex4++;
+		if (imageIndex4 > lastIndex) {
+			imageIndex4 = 0;
 		}
-		img4.GetComponent<tk2dSprite> ().SetSprite ("04_" + string.Format ("{00:00}", siceIndex4+1));
+		img4.GetComponent<tk2dSprite> ().SetSprite ("04_" + string.Format ("{00:00}", imageIndex4+1));
 	}
 	
 	private void down4()
 	{
-		siceIndex4--;
-		if (siceIndex4 < 0) {
-			siceIndex4 = sizeArray;
+		imageIndex4--;
+		if (imageIndex4 < 0) {
+			imageIndex4 = lastIndex;
 		}
-		img4.GetComponent<tk2dSprite> ().SetSprite ("04_" + string.Format ("{00:00}", siceIndex4+1));
+		img4.GetComponent<tk2dSprite> ().SetSprite ("04_" + string.Format ("{00:00}", imageIndex4+1));
 	}
 
 	private void up5()
 	{
-		siceIndex5++;
-		if (siceIndex5 > sizeArray) {
-			siceIndex5 = 0;
+		imageIndex5++;
+		if (imageIndex5 > lastIndex) {
+			imageIndex5 = 0;
 		}
-		img5.GetComponent<tk2dSprite> ().SetSprite ("05_" + string.Format ("{00:00}", siceIndex5+1));
+		img5.GetComponent<tk2dSprite> ().SetSprite ("05_" + string.Format ("{00:00}", imageIndex5+1));
 	}
 	
 	private void down5()
 	{
-		siceIndex5--;
-		if (siceIndex5 < 0) {
-			siceIndex5 = sizeArray;
+		imageIndex5--;
+		if (imageIndex5 < 0) {
+			imageIndex5 = lastIndex;
 		}
-		img5.GetComponent<tk2dSprite> ().SetSprite ("05_" + string.Format ("{00:00}", siceIndex5+1));
+		img5.GetComponent<tk2dSprite> ().SetSprite ("05_" + string.Format ("{00:00}", imageIndex5+1));
 	}
 
 }
