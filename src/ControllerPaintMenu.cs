@@ -32,7 +32,7 @@ public class ControllerPaintMenu : MonoBehaviour {
 	}
 	
 	private int lastTool;
-	private bool initialite = false;
+	private bool initialized = false;
 	
 	typeGrosor grosor;
 	typeTool currentTool;
@@ -58,7 +58,7 @@ public class ControllerPaintMenu : MonoBehaviour {
 	// Use this for initialization
 	void Start () {		
 		float scaleX = 1;
-		float scaleZ = 1;
+		float scaleY = 1;
 		
 		int xcorrection = -512 + (Screen.width - 1024) / 2;
 		float yoffset = 0.2f;
@@ -83,7 +83,7 @@ public class ControllerPaintMenu : MonoBehaviour {
 			colliderExtents.z = 0.2f;
 			boxCollider.extents = colliderExtents;
 			
-			drawTiles[i].scale = new Vector3(scaleX, scaleZ, 1);
+			drawTiles[i].scale = new Vector3(scaleX, scaleY, 1);
 			xoffset = -0.1f;
 		}
 		
@@ -184,8 +184,8 @@ public class ControllerPaintMenu : MonoBehaviour {
 				new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 			
 			// The premultiplied shader is set only until tile 3 has been updated once, after which
-			// initialite stays true.
-			if (!initialite) {
+			// initialized stays true.
+			if (!initialized) {
 				spriteDataArray[tileId].premultipliedAlpha = true;
 				spriteDataArray[tileId].material = new Material(Shader.Find("tk2d/PremulVertexColor"));
 				spriteDataArray[tileId].material.mainTexture = texture;
@@ -198,7 +198,7 @@ public class ControllerPaintMenu : MonoBehaviour {
 		tk2dSprite ts = drawTiles[tileId];
 		ts.SetSprite(spriteDataArray[tileId], 0);
 		if (tileId == 3) {
-			initialite = true;
+			initialized = true;
 		}
 	}
 	

@@ -289,8 +289,8 @@ public class Sticker : MonoBehaviour {
 		
 		string ExtractLast = FileName.Substring(i - 4, 4);
 		string FileNameHD = FileName.Substring(0, i - 4);
-		string urlffd = "-ipadhd";
-		return FileNameHD + urlffd + ExtractLast;
+		string hdSuffix = "-ipadhd";
+		return FileNameHD + hdSuffix + ExtractLast;
 	}
 	
 	private void DeleteSticker()

@@ -195,7 +195,7 @@ public class TrazoController : MonoBehaviour {
 		currentPainter.SendMessage("SetShouldDraw", canDraw);
 	}
 	
-	private bool initialite = false;
+	private bool initialized = false;
 	
 	
 	/// <summary>
@@ -228,9 +228,9 @@ public class TrazoController : MonoBehaviour {
 					}
 					UnityEngine.Object.DestroyImmediate(GameObject.Find(spriteCollectionsList[i]));
 				}
-				// The premultiplied material is only set while initialite is false, which it stays
+				// The premultiplied material is only set while initialized is false, which it stays
 				// until tile 1 is updated.
-				if(!initialite){
+				if(!initialized){
 					spriteDataArray[tileType].premultipliedAlpha = true;
 					spriteDataArray[tileType].material = new Material(Shader.Find("tk2d/PremulVertexColor"));
 					spriteDataArray[tileType].material.mainTexture = cache;
@@ -248,11 +248,11 @@ public class TrazoController : MonoBehaviour {
 			// again.
 			tileType = 0;
 			spriteDataArray[tileType] = null;
-			initialite = false;
+			initialized = false;
 		}
 		
 		if(tileType == 1){
-			initialite = true;
+			initialized = true;
 		}
 	}
 	

@@ -13,17 +13,17 @@ public class TrazoObjectScript : MonoBehaviour {
 	
 	GameObject inicio,fin;
 	
-	public void init(Dictionary<object,object> trazo,int idenfier){
+	public void init(Dictionary<object,object> trazo,int identifier){
 		iniciado = false;
 		finalizado = false;
 		painting = false;
-		identificador = idenfier;
-		inicio = new GameObject("TrazoInicio" + idenfier);		
+		identificador = identifier;
+		inicio = new GameObject("TrazoInicio" + identifier);		
 		inicio.transform.position = new Vector3(float.Parse(((string)trazo["inicio"]).Split(new char[]{','})[0], System.Globalization.CultureInfo.InvariantCulture),float.Parse(((string)trazo["inicio"]).Split(new char[]{','})[1], System.Globalization.CultureInfo.InvariantCulture), 1);
 		CircleCollider2D c = inicio.AddComponent<CircleCollider2D>();
 		c.radius = 20;
 
-		fin = new GameObject("TrazoFin" + idenfier);		
+		fin = new GameObject("TrazoFin" + identifier);		
 		fin.transform.position = new Vector3(float.Parse(((string)trazo["final"]).Split(new char[]{','})[0], System.Globalization.CultureInfo.InvariantCulture),float.Parse(((string)trazo["final"]).Split(new char[]{','})[1], System.Globalization.CultureInfo.InvariantCulture), 1);
 		 c = fin.AddComponent<CircleCollider2D>();
 		c.radius = 16;

@@ -200,10 +200,10 @@ public class TrazoScript : ViewerController
         }
         if (card.Type.Equals("Arrastre"))
         {
-            foreach (UnityEngine.GameObject dibujableScript in itemPagina.ListDraggables)
+            foreach (UnityEngine.GameObject draggableObject in itemPagina.ListDraggables)
             {
-                DraggableScript dibujable = dibujableScript.GetComponent<DraggableScript>();
-                if (dibujable.Draggable.ListContainersIds.Count > 0)
+                DraggableScript draggableScript = draggableObject.GetComponent<DraggableScript>();
+                if (draggableScript.Draggable.ListContainersIds.Count > 0)
                 {
                     numGoals += 1;
                 }
@@ -244,22 +244,22 @@ public class TrazoScript : ViewerController
     {
         foreach (ElementMatrixCell celda in currentPage.Matrix.CurrentGroup.CurrentStroke.StartElements)
         {
-            previerFromCell(celda);
+            previewFromCell(celda);
         }
 
         foreach (ElementMatrixCell celda in currentPage.Matrix.CurrentGroup.CurrentStroke.TouchElements)
         {
-            previerFromCell(celda);
+            previewFromCell(celda);
         }
 
         foreach (ElementMatrixCell celda in currentPage.Matrix.CurrentGroup.CurrentStroke.EndElements)
         {
-            previerFromCell(celda);
+            previewFromCell(celda);
         }
 
     }
 
-    private void previerFromCell(ElementMatrixCell celda)
+    private void previewFromCell(ElementMatrixCell celda)
     {
         GameObject groupPrefab = (GameObject)Instantiate(celdaBase);
         groupPrefab.transform.position = new Vector3(celda.PosX, celda.PosY, -1);

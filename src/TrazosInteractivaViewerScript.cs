@@ -15,7 +15,7 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 	private PList hsPlist;
 	public GameObject placeholder,painter;
 	private Dictionary<object,object> trazo;
-	private GameObject mygameobject;
+	private GameObject tapa;
 	
 	private int trazoId;
 	private List<TrazoObjectScript> listaTrazos;
@@ -27,8 +27,8 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 	void Start () {
 		painter.SendMessage("stopDrawing");
 		painter.SendMessage("SelectFuckingBigPen");
-		Color purple = new Color(0f, 0.584313750f, 0.86274510f);
-		menu.selectColor(purple);
+		Color azul = new Color(0f, 0.584313750f, 0.86274510f);
+		menu.selectColor(azul);
 		ultimaPosValida = Vector3.zero;
 		trazoId = -1;		
 		// Folder name pads unit to five digits and lesson to two, e.g. unit 2, lesson 7 gives
@@ -138,12 +138,12 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 		// that decides whether a touch is on the drawable area.
 		Sprite mysprite = new Sprite();
 		mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1.0f);
-		mygameobject = new GameObject("MySprite");	
-		SpriteRenderer spriterendererVal = mygameobject.AddComponent<SpriteRenderer>();
+		tapa = new GameObject("MySprite");	
+		SpriteRenderer spriterendererVal = tapa.AddComponent<SpriteRenderer>();
 		spriterendererVal.sprite = mysprite;
 		spriterendererVal.color = new Color(1f,1f,1f,0f);
-		mygameobject.transform.position = new Vector2(-171.0f, 0.0f);
-		mygameobject.AddComponent<PolygonCollider2D>();
+		tapa.transform.position = new Vector2(-171.0f, 0.0f);
+		tapa.AddComponent<PolygonCollider2D>();
 	}
 	// Update is called once per frame
 	void Update () {
@@ -188,10 +188,10 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 			yield return www;
 			Sprite mysprite = new Sprite();
 			mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1.0f);
-			GameObject mygameobject = new GameObject("MySpriteExito");	
-			SpriteRenderer spriterendererVal = mygameobject.AddComponent<SpriteRenderer>();
+			GameObject imagenExito = new GameObject("MySpriteExito");	
+			SpriteRenderer spriterendererVal = imagenExito.AddComponent<SpriteRenderer>();
 			spriterendererVal.sprite = mysprite;
-			mygameobject.transform.position = new Vector2(float.Parse(exito["pos"].ToString().Split(new char[]{','})[0]),float.Parse(exito["pos"].ToString().Split(new char[]{','})[1]));
+			imagenExito.transform.position = new Vector2(float.Parse(exito["pos"].ToString().Split(new char[]{','})[0]),float.Parse(exito["pos"].ToString().Split(new char[]{','})[1]));
 			yield return new WaitForSeconds(0.8f  );
 		}
 		this.exito.SetActive(true);	
@@ -201,14 +201,14 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 	/// trazoId is -1 while no stroke is being drawn, otherwise the id of the stroke started.
 	/// </summary>
 	void HandleTouch(int touchFingerId, Vector3 touchPosition, TouchPhase touchPhase){
-		// mygameobject is created only after the trazo.png load finishes, so touches before
+		// tapa is created only after the trazo.png load finishes, so touches before
 		// then are ignored.
-		if(mygameobject == null){
+		if(tapa == null){
 			return;
 		}
 		switch (touchPhase) {
 		case TouchPhase.Began:
-			if(mygameobject.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition)){
+			if(tapa.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition)){
 				if(trazoId == -1){
 					foreach (TrazoObjectScript objTrazo in listaTrazos) {
 						// With no active stroke any start circle may begin one; if several
@@ -235,7 +235,7 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 			}
 			break;
 		case TouchPhase.Moved:
-			if(mygameobject.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition)){
+			if(tapa.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition)){
 				ultimaPosValida = touchPosition;
 				if(trazoId != -1){
 					int index = -1;
@@ -282,7 +282,7 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 		case TouchPhase.Ended:
 		case TouchPhase.Canceled:
 			painter.SendMessage("stopDrawing");
-			if(mygameobject.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition) && trazoId != -1){
+			if(tapa.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition) && trazoId != -1){
 				int index = -1;
 				int i = 0;
 				foreach (TrazoObjectScript objTrazo in listaTrazos) {

@@ -17,7 +17,7 @@ public class TrazosViewerScript : MonoBehaviour
     Dictionary<object, object> trazo;
     public GameObject painter;
     public GameObject ultimoPunto;
-    private GameObject mygameobject;
+    private GameObject tapa;
     /// <summary>
     /// Id of the stroke being traced, or -1 when none is active. Stroke ids start at 1, so -1 never
     /// matches a stroke.
@@ -135,16 +135,16 @@ public class TrazosViewerScript : MonoBehaviour
         yield return www;
         Sprite mysprite = new Sprite();
         mysprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 1);
-        mygameobject = new GameObject("MySprite");
-        SpriteRenderer spriterendererVal = mygameobject.AddComponent<SpriteRenderer>(); // Add the Sprite Renderer
+        tapa = new GameObject("MySprite");
+        SpriteRenderer spriterendererVal = tapa.AddComponent<SpriteRenderer>(); // Add the Sprite Renderer
         spriterendererVal.sprite = mysprite;  // Set the Sprite of the Sprite Renderer to the Sprite
         // Fully transparent: the cover is never seen and only supplies the collider outlining
         // where tracing is allowed.
         spriterendererVal.color = new Color(1f,1f,1f,0f);
-        mygameobject.transform.position = new Vector2(-171f, 0f);
+        tapa.transform.position = new Vector2(-171f, 0f);
         // Added after the sprite is set so the collider shape is generated from the sprite's
         // outline.
-        mygameobject.AddComponent<PolygonCollider2D>();
+        tapa.AddComponent<PolygonCollider2D>();
     }
 
 
@@ -193,25 +193,25 @@ public class TrazosViewerScript : MonoBehaviour
     {
         // The cover collider exists only after showTapa has loaded, so input before that is
         // ignored.
-        if (mygameobject == null)
+        if (tapa == null)
         {
             return;
         }
         switch (touchPhase)
         {
             case TouchPhase.Began:
-            if (mygameobject.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition))
+            if (tapa.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition))
             {
                 // With no active stroke, any stroke whose start point is hit becomes active. If
                 // several match, the last one wins.
                 if (trazoId == -1)
                 {
-                    foreach (TrazoObjectScript motha in listaTrazos)
+                    foreach (TrazoObjectScript objTrazo in listaTrazos)
                     {
-                        int check = motha.checkInitPoint(touchPosition);
+                        int check = objTrazo.checkInitPoint(touchPosition);
                         if (check > 0)
                         {
-                            trazoId = motha.getIdentifier();
+                            trazoId = objTrazo.getIdentifier();
                             ultimaPosValida = touchPosition;
                             painter.SendMessage("canDrawDrawing");
                         }
@@ -221,9 +221,9 @@ public class TrazosViewerScript : MonoBehaviour
                 {
                     // Once a stroke is active, only its own start point resumes drawing, which
                     // also hides the resume marker.
-                    foreach (TrazoObjectScript motha in listaTrazos)
+                    foreach (TrazoObjectScript objTrazo in listaTrazos)
                     {
-                        int check = motha.checkInitPoint(touchPosition);
+                        int check = objTrazo.checkInitPoint(touchPosition);
                         if (check == trazoId)
                         {
                             ultimoPunto.SetActive(false);
@@ -239,7 +239,7 @@ public class TrazosViewerScript : MonoBehaviour
             }
                 break;
             case TouchPhase.Moved:
-                if (mygameobject.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition))
+                if (tapa.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition))
                 {
                     // Recorded before the end check so a later exit resumes from the nearest point
                     // inside the area.
@@ -248,16 +248,16 @@ public class TrazosViewerScript : MonoBehaviour
                     {
                         int trazorecorrido = -1;
                         int i = 0;
-                        foreach (TrazoObjectScript motha in listaTrazos)
+                        foreach (TrazoObjectScript objTrazo in listaTrazos)
                         {
-                            bool end = motha.checkEndPoint(touchPosition);
-                            if(end && motha.painting)
+                            bool end = objTrazo.checkEndPoint(touchPosition);
+                            if(end && objTrazo.painting)
                             {
                                 painter.SendMessage("stopDrawing");
                                 trazoId = -1;
                                 ultimoPunto.SetActive(false);
-                                motha.painting = false;
-                                motha.elimiaEsteTrazo();
+                                objTrazo.painting = false;
+                                objTrazo.elimiaEsteTrazo();
                                 trazorecorrido = i;
                                 acierto.transform.position = new Vector3(touchPosition.x, 
                                                                          touchPosition.y,acierto.transform.position.z);
@@ -281,14 +281,14 @@ public class TrazosViewerScript : MonoBehaviour
                     painter.SendMessage("stopDrawing");
                     if (trazoId != -1)
                     {
-                        foreach (TrazoObjectScript motha in listaTrazos)
+                        foreach (TrazoObjectScript objTrazo in listaTrazos)
                         {
-                            if (motha.getIdentifier() == trazoId)
+                            if (objTrazo.getIdentifier() == trazoId)
                             {
-                                if (motha.painting)
+                                if (objTrazo.painting)
                                 {
-                                    motha.moveInitPoint(ultimaPosValida);
-                                    motha.painting = false;
+                                    objTrazo.moveInitPoint(ultimaPosValida);
+                                    objTrazo.painting = false;
                                     ultimoPunto.transform.position = new Vector2(ultimaPosValida.x, ultimaPosValida.y);
                                     ultimoPunto.SetActive(true);
                                 }
@@ -303,21 +303,21 @@ public class TrazosViewerScript : MonoBehaviour
                 // Drawing stops on release even when the stroke is finished or the touch is
                 // outside the area.
                 painter.SendMessage("stopDrawing");
-                if (mygameobject.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition))
+                if (tapa.GetComponent<PolygonCollider2D>().OverlapPoint(touchPosition))
                 {
                     if (trazoId != -1)
                     {
                         int trazorecorrido = -1;
                         int i = 0;
-                        foreach (TrazoObjectScript motha in listaTrazos)
+                        foreach (TrazoObjectScript objTrazo in listaTrazos)
                         {
-                            bool end = motha.checkEndPoint(touchPosition);
-                            if (end && motha.painting)
+                            bool end = objTrazo.checkEndPoint(touchPosition);
+                            if (end && objTrazo.painting)
                             {
                                 trazoId = -1;
                                 ultimoPunto.SetActive(false);
-                                motha.painting = false;
-                                motha.elimiaEsteTrazo();
+                                objTrazo.painting = false;
+                                objTrazo.elimiaEsteTrazo();
                                 trazorecorrido = i;
                                 acierto.transform.position = new Vector3(touchPosition.x, touchPosition.y, acierto.transform.position.z); 
                                 acierto.GetComponent<AudioSource>().Play();
@@ -328,12 +328,12 @@ public class TrazosViewerScript : MonoBehaviour
                                 // Lifting inside the area without reaching the end moves the
                                 // stroke's start to the lift point, so tracing continues from
                                 // there.
-                                if (motha.getIdentifier() == trazoId)
+                                if (objTrazo.getIdentifier() == trazoId)
                                 {
-                                    if (motha.painting)
+                                    if (objTrazo.painting)
                                     {
-                                        motha.moveInitPoint(touchPosition);
-                                        motha.painting = false;
+                                        objTrazo.moveInitPoint(touchPosition);
+                                        objTrazo.painting = false;
                                         ultimoPunto.transform.position = new Vector2(touchPosition.x, touchPosition.y);
                                         ultimoPunto.SetActive(true);
                                     }
