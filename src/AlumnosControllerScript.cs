@@ -379,12 +379,12 @@ public class AlumnosControllerScript : MonoBehaviour {
 				
 				//fondo
 				string imageURL = "file://" + Application.streamingAssetsPath + "/HerramientaCaligrafia/tarjeta_imprimir.png";
-				iTextSharp.text.Image jpg = iTextSharp.text.Image.GetInstance (imageURL);
-				jpg.ScaleToFit(new Rectangle(0,0,364,259));
+				iTextSharp.text.Image fondo = iTextSharp.text.Image.GetInstance (imageURL);
+				fondo.ScaleToFit(new Rectangle(0,0,364,259));
 				// Columns step 390 and rows step 270. PDF y grows upward, so the second row sits
 				// lower.
-				jpg.SetAbsolutePosition(xoffset+(hor*390), 310-(ver*270));
-				paragraph.Add (jpg);
+				fondo.SetAbsolutePosition(xoffset+(hor*390), 310-(ver*270));
+				paragraph.Add (fondo);
 
 				//boton cortar izq
 				string cort1URL = "file://" + Application.streamingAssetsPath + "/HerramientaCaligrafia/cortar1.png";

@@ -33,13 +33,13 @@ public class CreateFichaScript : MonoBehaviour
 
     
 
-    private string attacName;
+    private string rutaPdf;
 
     // Use this for initialization
     void Start ()
     {
         // The output path is fixed, so each new sheet overwrites the previous file.
-        attacName=Application.streamingAssetsPath+"/SimplePDF.pdf";
+        rutaPdf=Application.streamingAssetsPath+"/SimplePDF.pdf";
     }
 
    
@@ -89,7 +89,7 @@ public class CreateFichaScript : MonoBehaviour
         // The left margin is 41 pt, wider than the others at 20 pt.
         iTextSharp.text.Document pdfDoc = new iTextSharp.text.Document(PageSize.A4 ,41f, 20f, 20f, 20f);
 
-        iTextSharp.text.pdf.PdfWriter Writer = iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDoc, new FileStream(attacName, FileMode.Create));
+        iTextSharp.text.pdf.PdfWriter Writer = iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDoc, new FileStream(rutaPdf, FileMode.Create));
 
         pdfDoc.Open();
 
@@ -376,7 +376,7 @@ public class CreateFichaScript : MonoBehaviour
         pdfDoc.Close();
 
         // Spaces are encoded so that the file URL opens correctly.
-        Application.OpenURL(("file:///" + attacName).Replace(" ", "%20"));
+        Application.OpenURL(("file:///" + rutaPdf).Replace(" ", "%20"));
     }
     
     private void pequenyoSelected()

@@ -26,10 +26,10 @@ public class DiccionarioVisualScript : MonoBehaviour
     {
         // Each plist is indexed by key: the upper-case letter gives its picture count, a picture
         // name gives its word text; the second plist maps picture names to audio file names.
-        string writePath = Application.streamingAssetsPath + "/diccionario.plist";
-        hsPlist = new PList(writePath);
-        string writePath2 = Application.streamingAssetsPath + "/diccionariAudio.plist";
-        hsPlist2 = new PList(writePath2);
+        string plistPath = Application.streamingAssetsPath + "/diccionario.plist";
+        hsPlist = new PList(plistPath);
+        string audioPlistPath = Application.streamingAssetsPath + "/diccionariAudio.plist";
+        hsPlist2 = new PList(audioPlistPath);
         mostrarLetra.SetActive(false);
         prefabLetraList = new List<GameObject>();
         // "n2" is a letter key of its own; its sprite name is built upper-cased, e.g. "N2" and

@@ -16,7 +16,7 @@ public class FreeStaticPrefabScript : MonoBehaviour
     private GameObject mainController;
    
     private bool down;
-    private bool enabled = true;
+    private bool staticEnabled = true;
     
     public AudioSource audioSourceStatic;
 
@@ -184,8 +184,8 @@ public class FreeStaticPrefabScript : MonoBehaviour
 
     public bool Enabled
     {
-        set { enabled = value; }
-        get { return enabled; }
+        set { staticEnabled = value; }
+        get { return staticEnabled; }
     }
 
     public Card Card

@@ -11,7 +11,7 @@ public class GeneralControllerScript : ViewerController
     private int fails;
     private int maxFailsFor3Stars = 0 ;
 
-    protected List<Vector3>  jh = new List<Vector3>(); // Posiciones iniciales de los Static & ActiveElements
+    protected List<Vector3>  listInitialPositions = new List<Vector3>(); // Posiciones iniciales de los Static & ActiveElements
     
     private List<GameObject> listContainersUsed     = new List<GameObject>();
     private List<GameObject> listPlaceHoldersSprites= new List<GameObject>();

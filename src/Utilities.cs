@@ -163,17 +163,17 @@ public class Utilities {
         string format  = "yyyy##MM##dd HH*mm*ss";
         // The window starts on 1 December and ends on 7 January of the following year; the year
         // is taken a month back, so in January the window is the one begun the December before.
-        string summerStart = DateTime.Now.AddMonths(-1).Year.ToString() + "##12##01 00*00*00";
-        string summerEnd = (DateTime.Now.AddMonths(-1).Year + 1).ToString() + "##01##07 00*00*00";
-        DateTime dtSummerStart = DateTime.ParseExact(summerStart, format, null);
-        DateTime dtSummerEnd = DateTime.ParseExact(summerEnd, format, null);
+        string christmasStart = DateTime.Now.AddMonths(-1).Year.ToString() + "##12##01 00*00*00";
+        string christmasEnd = (DateTime.Now.AddMonths(-1).Year + 1).ToString() + "##01##07 00*00*00";
+        DateTime dtChristmasStart = DateTime.ParseExact(christmasStart, format, null);
+        DateTime dtChristmasEnd = DateTime.ParseExact(christmasEnd, format, null);
         DateTime dtNow = DateTime.Now;
         Debug.Log("Ahora: " + dtNow);
-        Debug.Log("Inicio navidad: " + dtSummerStart);
-        Debug.Log("Fin navidad: " + dtSummerEnd);
+        Debug.Log("Inicio navidad: " + dtChristmasStart);
+        Debug.Log("Fin navidad: " + dtChristmasEnd);
         
         // Strict comparisons, so the exact starting and ending midnights are excluded.
-        if (dtSummerStart < dtNow && dtNow < dtSummerEnd)
+        if (dtChristmasStart < dtNow && dtNow < dtChristmasEnd)
         {
             Debug.Log("Estamos en navidad."); 
             isChristmas = true;
@@ -441,8 +441,8 @@ public class Utilities {
 	{
 		string dataPath = Application.streamingAssetsPath;
 		FileInfo Fichero = new FileInfo(kLocalizedMessagesFile);
-		string imageUrl = dataPath + "/" + Fichero.Name;
-		PList plist = new PList (imageUrl);
+		string plistPath = dataPath + "/" + Fichero.Name;
+		PList plist = new PList (plistPath);
 		
 		List<object> Messages = (List<object>)plist["Messages"];
 		for(int i = 0; i < Messages.Count; i++)
