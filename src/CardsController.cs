@@ -56,14 +56,14 @@ public class CardsController : MonoBehaviour
 		GameObject prefab_Card;	
 		foreach (Card card in listCards) {
 	
-			prefab_Card = (GameObject)Instantiate ( Resources.Load ( "Prefabs/Cards/CardPrefab", typeof( GameObject ) ) ) as GameObject;
+			prefab_Card = (GameObject)Instantiate ( Resources.Load ( "Prefabs/Cards/CardPrefab", typeof( GameObject ) ) );
 	
-			tk2dSprite sprite = (tk2dSprite) prefab_Card.transform.Find("sprBackground").GetComponent<tk2dSprite>();
+			tk2dSprite sprite = prefab_Card.transform.Find("sprBackground").GetComponent<tk2dSprite>();
 						
 			sprite.SetSprite(spriteCollectionData, Utilities.stringWithoutExtension( card.Image ) );
 			// The collider is resized to the new sprite's bounds so that taps match the visible
 			// image.
-			sprite.GetComponent<BoxCollider>().size = new Vector3( sprite.GetBounds().size.x, sprite.GetBounds().size.y, sprite.GetBounds().size.z );
+			sprite.GetComponent<BoxCollider>().size = sprite.GetBounds().size;
 			
 			//Pongo la ficha de tamaño 0. Esto se hace para que el numero de fichas se haga visible de forma ordenada y una a una despues de haber cargado el Page.
 			//De esta forma se evita que se vean todas a la vez y no posiciones correctamente.

@@ -140,13 +140,13 @@ public class DiccionarioVisualScript : MonoBehaviour
 	public IEnumerator showImage(string imageName)
 	{
 		mostrarLetra.SetActive (true);
-        int index2 = mostrarLetraImagen.GetComponent<tk2dSprite>().GetSpriteIdByName(String.Format(imageName, new object[] { }));
+        int index2 = mostrarLetraImagen.GetComponent<tk2dSprite>().GetSpriteIdByName(imageName);
         mostrarLetraImagen.GetComponent<tk2dSprite>().SetSprite(index2);
 
-        mostrarLetraTexto.text = (string)hsPlist[String.Format(imageName, new object[] { })];
-        Debug.Log((string)hsPlist2[String.Format(imageName, new object[] { })] + ".ogg");
+        mostrarLetraTexto.text = (string)hsPlist[imageName];
+        Debug.Log((string)hsPlist2[imageName] + ".ogg");
         // Spaces in the audio file name are escaped as %20 so the file URL still resolves.
-        WWW download = new WWW(("file://" + Application.streamingAssetsPath + "/diccionarioAudio/" + (string)hsPlist2[String.Format(imageName, new object[] { })] + ".ogg").Replace(" ", "%20"));
+        WWW download = new WWW(("file://" + Application.streamingAssetsPath + "/diccionarioAudio/" + (string)hsPlist2[imageName] + ".ogg").Replace(" ", "%20"));
 
         letraAudio.clip = download.audioClip;
         // Waits a frame at a time until the clip has loaded or failed; a failed clip still reaches

@@ -44,9 +44,7 @@ public class KeyboardScript : MonoBehaviour
 		{
 			// Fits each key's collider to its sprite bounds; toggling it off and on makes the new
 			// size take effect.
-			key.GetComponent<BoxCollider>().size = new Vector3(key.GetComponent<tk2dSprite>().GetBounds().size.x,
-                                                               key.GetComponent<tk2dSprite>().GetBounds().size.y,
-			                                                   key.GetComponent<tk2dSprite>().GetBounds().size.z);
+			key.GetComponent<BoxCollider>().size = key.GetComponent<tk2dSprite>().GetBounds().size;
 			key.GetComponent<BoxCollider>().enabled = false;
 			key.GetComponent<BoxCollider>().enabled = true;
 

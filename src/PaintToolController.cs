@@ -229,8 +229,8 @@ public class PaintToolController : MonoBehaviour {
 
 	private IEnumerator PaintRenderTexture(){
 
-		Texture2D texLienzo = (Texture2D)Lienzo.GetComponent<Renderer> ().material.mainTexture;;		
-		Texture2D texBrush = (Texture2D)Brush.GetComponent<Renderer> ().material.mainTexture;;	
+		Texture2D texLienzo = (Texture2D)Lienzo.GetComponent<Renderer> ().material.mainTexture;		
+		Texture2D texBrush = (Texture2D)Brush.GetComponent<Renderer> ().material.mainTexture;	
 		//WRITING IN LIENZO
 
 		Vector3 lastPoint = TouchedPoints [TouchedPoints.Count - 1];
@@ -286,7 +286,7 @@ public class PaintToolController : MonoBehaviour {
 			}
 
 		} else {
-			for (int middlePosX2=((int)(middlePosX-midSize)); middlePosX2<=middlePosX + midSize; middlePosX2 ++) {
+			for (int middlePosX2=middlePosX-midSize; middlePosX2<=middlePosX + midSize; middlePosX2 ++) {
 				posFill = 0;
 				for (int middlePosY2=middlePosY-midSize; middlePosY2<=middlePosY + midSize; middlePosY2 ++) {
 					if (middlePosX2 >= 0 && middlePosX2 < this.texWidth && middlePosY2 >= 0 && middlePosY2 < this.texHeight){
@@ -336,7 +336,7 @@ public class PaintToolController : MonoBehaviour {
 		pY *= texLienzo.height;
 		
 		int posY = (int)(pY);
-		point = new Vector2((float)posX, (float)posY);
+		point = new Vector2(posX, posY);
 		Debug.Log("Punto dibujando: " + posX +", "+posY);
 		if (hasPrevious) {
 						int x0 = (int)previousPoint.x;
@@ -358,12 +358,12 @@ public class PaintToolController : MonoBehaviour {
 								sx *= brushSize / 10;
 								sy *= brushSize / 10;
 						}
-						int err = (int)(dx - dy);
+						int err = dx - dy;
 
 						while (true) {
 
 
-								DrawPoint (new Vector2 ((float)x0, (float)y0));
+								DrawPoint (new Vector2 (x0, y0));
 
 								// The loop ends only when both coordinates reach the end point
 								// exactly; the clamps make that always reachable.
@@ -371,17 +371,15 @@ public class PaintToolController : MonoBehaviour {
 										break;
 				int e2 = 2 * err;
 				if (e2 > -dy) {
-					err = (int) (err - dy);
-					var x = (int) (x0 + sx);
-					x0 = x;
+					err = err - dy;
+					x0 = x0 + sx;
 					if ((sx > 0 && x0 > (int)(point.x)) || (sx < 0 && x0 < (int)(point.x))){
 						x0 = (int)(point.x);
 					}
 				}
 				if (e2 < dx) {
-					err =(int) (err + dx);
-					var y = (int)(y0 + sy);
-					y0 = y;
+					err = err + dx;
+					y0 = y0 + sy;
 					if ((sy > 0 && y0 > (int)(point.y)) || (sy < 0 && y0 < (int)(point.y))){
 						y0 = (int)(point.y);
 					}

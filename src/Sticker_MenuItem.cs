@@ -54,7 +54,6 @@ public class Sticker_MenuItem : MonoBehaviour {
 	{
 		Debug.Log("create stickermenuitem :" + path);
 		Path = path;
-		float scaleWidth = 1.0f; float scaleHeight = 1.0f;
 		
 		WWW componentFile = new WWW(path);
 		yield return componentFile;
@@ -92,7 +91,7 @@ public class Sticker_MenuItem : MonoBehaviour {
 	private IEnumerator CreateNewSticker() {
 		// New stickers appear at (512, 400) with z 8 and load their own image from the same Path.
 		Transform sticker_transform = (Transform)Instantiate(Sticker, new Vector3(512, 400, 8), Quaternion.identity);
-		Sticker stickerObject = (Sticker)sticker_transform.GetComponent<Sticker>();
+		Sticker stickerObject = sticker_transform.GetComponent<Sticker>();
 		stickerObject.imagePath = Path;
 		yield return StartCoroutine(stickerObject.updateImage());
 	}

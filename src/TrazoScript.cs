@@ -236,7 +236,7 @@ public class TrazoScript : ViewerController
         {
             sprBackground.SetSprite(spriteCollectionData, Utilities.stringWithoutExtension(card.ImageBackGround));
             sprBackground.SortingOrder = -1;
-            ((Renderer)sprBackground.GetComponent<MeshRenderer>()).enabled = true;
+            sprBackground.GetComponent<MeshRenderer>().enabled = true;
         }
     }
 

@@ -105,7 +105,7 @@ public class TrazosViewerScript : MonoBehaviour
         }
         positions[index] = new Vector3(float.Parse(((string)animacion["final"]).Split(',')[0]), 
                                        float.Parse(((string)animacion["final"]).Split(',')[1]), 1.0f);
-        iTween.MoveTo(this.mano, iTween.Hash("path", positions, "easetype", iTween.EaseType.linear, "time", (float)4));
+        iTween.MoveTo(this.mano, iTween.Hash("path", positions, "easetype", iTween.EaseType.linear, "time", 4f));
         // Waits half a second past the 4 s tween so the hand finishes the path before it is
         // hidden.
         yield return new WaitForSeconds(4.5f);
@@ -133,8 +133,7 @@ public class TrazosViewerScript : MonoBehaviour
         string path = "file://" + Application.streamingAssetsPath + "/unidad" + GameState.Instance.ActiveUserUnit + "/trazos/" + string.Format("trazo_{0:0}_tapa.png", GameState.Instance.ActiveUserAuxiliarIndex); 
         WWW www = new WWW(path);
         yield return www;
-        Sprite mysprite = new Sprite();
-        mysprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 1);
+        Sprite mysprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 1);
         tapa = new GameObject("MySprite");
         SpriteRenderer spriterendererVal = tapa.AddComponent<SpriteRenderer>(); // Add the Sprite Renderer
         spriterendererVal.sprite = mysprite;  // Set the Sprite of the Sprite Renderer to the Sprite
