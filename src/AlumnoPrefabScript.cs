@@ -25,8 +25,7 @@ public class AlumnoPrefabScript : MonoBehaviour {
 		string path =  "file:///"+ imagenURL;
 		WWW www = new WWW(path);
 		yield return www;
-		Sprite mysprite = new Sprite();
-		mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1);
+		Sprite mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1);
 		imgen.sprite = mysprite;
 		Vector2 yourSizeInPixels = new Vector2(161,70);
 		Vector2 nativeSize = new Vector2(www.texture.width, www.texture.height);

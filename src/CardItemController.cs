@@ -43,8 +43,7 @@ public class CardItemController : MonoBehaviour {
         }
         else
         {
-            Dictionary<object, object> title = new Dictionary<object, object>();
-            title = this.card.Title;
+            Dictionary<object, object> title = this.card.Title;
             if (title.ContainsKey(GameState.Instance.ActiveUserLanguaje))
             {
                 return title[GameState.Instance.ActiveUserLanguaje].ToString();

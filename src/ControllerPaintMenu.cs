@@ -60,11 +60,9 @@ public class ControllerPaintMenu : MonoBehaviour {
 		float scaleX = 1;
 		float scaleY = 1;
 		
-		int xcorrection = -512 + (Screen.width - 1024) / 2;
 		float yoffset = 0.2f;
 		float xoffset = 0f;
 		for (int i = 0; i < NUMTILES; i++) {
-			tk2dSprite tile = drawTiles[i];
 			if (i == 2 || i == 3) {
 				yoffset = 0f;
 			}

@@ -67,7 +67,6 @@ public class FigurasScript : MonoBehaviour
 		}
 		else
 		{
-			figurasUsadas = new string[6];
 			// This aliases figuras itself, so the shuffle below reorders that field as well.
 			figurasUsadas = figuras;
 		}

@@ -50,7 +50,6 @@ public class LaberintoScript : MonoBehaviour {
 		}
 
 		string figura = string.Empty;
-		string figuraMostar = string.Empty;
 
 		switch (page) {
 		case 1:

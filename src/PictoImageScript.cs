@@ -22,10 +22,9 @@ public class PictoImageScript : MonoBehaviour {
 		WWW coverDownload = new WWW("file://" + Application.streamingAssetsPath + "/unidad" + GameState.Instance.ActiveUserUnit + "/picto/" + imageName + ".png");
 		yield return coverDownload; 
 		
-		Sprite mysprite = new Sprite();
 		// The pivot is bottom-left and 1 pixel per unit, so the sprite's size in world units
 		// equals its size in pixels.
-		mysprite = Sprite.Create(coverDownload.texture, new Rect(0, 0, coverDownload.texture.width, coverDownload.texture.height), new Vector2(0f, 0f), 1f);
+		Sprite mysprite = Sprite.Create(coverDownload.texture, new Rect(0, 0, coverDownload.texture.width, coverDownload.texture.height), new Vector2(0f, 0f), 1f);
 		
 		imagen.sprite = mysprite;
 		

@@ -98,8 +98,7 @@ public class PictogramasScript : MonoBehaviour {
 		WWW coverDownload = new WWW(path);
 		yield return coverDownload; 
 
-		Sprite mysprite = new Sprite();
-		mysprite = Sprite.Create(coverDownload.texture, new Rect(0, 0, coverDownload.texture.width, coverDownload.texture.height), new Vector2(0f, 0f), 1f);
+		Sprite mysprite = Sprite.Create(coverDownload.texture, new Rect(0, 0, coverDownload.texture.width, coverDownload.texture.height), new Vector2(0f, 0f), 1f);
 		
 		mostrarLetraImagen.sprite = mysprite;
 

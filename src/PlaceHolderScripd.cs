@@ -28,8 +28,7 @@ public class PlaceHolderScripd : MonoBehaviour {
 		WWW www = new WWW(path);
 		yield return www;
 
-		Sprite mysprite = new Sprite();
-		mysprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0f, 0f), 1f);
+		Sprite mysprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0f, 0f), 1f);
 
 		imgen.sprite = mysprite;
 	}

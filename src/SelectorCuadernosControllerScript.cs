@@ -58,7 +58,6 @@ public class SelectorCuadernosControllerScript: MonoBehaviour
     manualScrollableArea.enabled = false;
     yield return 0;
 
-    int maxPagesFichas = 8;
     int x = 190;
     float y = 571;
     
@@ -101,7 +100,6 @@ public class SelectorCuadernosControllerScript: MonoBehaviour
     }
 
     manualScrollableArea.enabled = true;
-    string uf ,up;
   }
 
   private void atras()

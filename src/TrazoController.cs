@@ -66,17 +66,12 @@ public class TrazoController : MonoBehaviour {
 		float reduccionEscalaX = 1f;
 		float reduccionEscalaY = 1f;
 		
-		// With Screen.width 1024 this gives (512 - 512) - 512 = -512.
-		float offsetCenterScreenP = (512  - ((2048 - Screen.width) / 2 )) - 512;
-		
 		float specialOffsetY  =0.2f;
 		
 		float specialOffsetX  = 0;
 		
 		// Only NUMTILES entries of drawTiles are laid out, so the array needs at least that many.
 		for(int i=0;i<NUMTILES; i++){
-			tk2dSprite spr =  drawTiles[i];
-			
 			if(i==2 || i==3) {
 				specialOffsetY = 0.0f;
 			}

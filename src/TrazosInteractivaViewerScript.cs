@@ -136,8 +136,7 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 		yield return www;
 		// The texture is drawn fully transparent; it only provides the PolygonCollider2D shape
 		// that decides whether a touch is on the drawable area.
-		Sprite mysprite = new Sprite();
-		mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1.0f);
+		Sprite mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1.0f);
 		tapa = new GameObject("MySprite");	
 		SpriteRenderer spriterendererVal = tapa.AddComponent<SpriteRenderer>();
 		spriterendererVal.sprite = mysprite;
@@ -186,8 +185,7 @@ public class TrazosInteractivaViewerScript : MonoBehaviour {
 			string path = "file://" + Application.streamingAssetsPath + "/Resources/FichasEspeciales/C" + string.Format ("{00000:00000}", GameState.Instance.ActiveUserUnit) + "F" + string.Format ("{00:00}", GameState.Instance.ActiveUserLesson) + "/" + exito["img"];
 			WWW www = new WWW (path);
 			yield return www;
-			Sprite mysprite = new Sprite();
-			mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1.0f);
+			Sprite mysprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),1.0f);
 			GameObject imagenExito = new GameObject("MySpriteExito");	
 			SpriteRenderer spriterendererVal = imagenExito.AddComponent<SpriteRenderer>();
 			spriterendererVal.sprite = mysprite;

@@ -256,11 +256,8 @@ public class Utilities {
 		WWW audioF = new WWW(audioPath);
 		yield return audioF;
 
-		// audio MP3
-		AudioType TipoAudio = AudioType.MPEG;
-
 		// audio OGG
-		TipoAudio = AudioType.OGGVORBIS;		
+		AudioType TipoAudio = AudioType.OGGVORBIS;		
 
 		AudioClip soundToPlay = audioF.GetAudioClip(false,false, TipoAudio);
 		

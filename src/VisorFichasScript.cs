@@ -187,12 +187,10 @@ public class VisorFichasScript : MonoBehaviour {
 		cleanPaintingTool ();
 		anverso = true;
 
-		Dictionary<object, object> infoFicha = new Dictionary<object, object>();
-
 		// The plist entry for each worksheet is keyed by its index padded to four digits, so
 		// worksheet 3 reads entry "0003". The code expects every key read below to hold a string,
 		// and an empty string counts as "no content".
-		infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
+		Dictionary<object, object> infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
 
 		// Buttons with no content are dimmed to half alpha and have their tk2dButton disabled;
 		// buttons with content are shown at full alpha and enabled.
@@ -288,9 +286,7 @@ public class VisorFichasScript : MonoBehaviour {
 	/// </summary>
 	void showRecursosScene(){
 		
-		Dictionary<object, object> infoFicha = new Dictionary<object, object>();
-		
-		infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
+		Dictionary<object, object> infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
 
 		if (recursosScene.activeSelf) {
 			recursosScene.SetActive(false);
@@ -331,9 +327,7 @@ public class VisorFichasScript : MonoBehaviour {
 	/// </summary>
 	void goToTrazo(){
 		
-		Dictionary<object, object> infoFicha = new Dictionary<object, object>();
-		
-		infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
+		Dictionary<object, object> infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
 
 		// "trazo" must hold an integer, which is handed to the TrazoViewer scene through
 		// GameState.
@@ -346,9 +340,7 @@ public class VisorFichasScript : MonoBehaviour {
 	/// </summary>
 	void showAdaptacion(){
 
-		Dictionary<object, object> infoFicha = new Dictionary<object, object>();
-		
-		infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
+		Dictionary<object, object> infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
 
 		Debug.Log("file:///" + Application.streamingAssetsPath + "/unidad" + GameState.Instance.ActiveUserUnit + "/fichas/" + (string)infoFicha["adaptacion"]);
 		Application.OpenURL(("file:///" + Application.streamingAssetsPath + "/unidad" + GameState.Instance.ActiveUserUnit + "/fichas/" + (string)infoFicha["adaptacion"] ).Replace(" " , "%20") );
@@ -460,9 +452,7 @@ public class VisorFichasScript : MonoBehaviour {
 	/// </summary>
 	void goInteractiva(){
 		
-		Dictionary<object, object> infoFicha = new Dictionary<object, object>();
-		
-		infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
+		Dictionary<object, object> infoFicha = (Dictionary<object, object>)hsPlist[string.Format("{0:0000}", indexFichas)];
 		
 		Debug.Log((string)infoFicha["ActividadInteractica"]);
 		iniciaInteractiva();
